@@ -260,7 +260,7 @@ namespace Excel2007Interface
         /// </summary>
         public ExcelVersionValues GetExcelVersion()
         {
-            String subKeyLocationCUR_VER = @"\Excel.Application\CurVer";
+            String subKeyLocationCUR_VER = @"Excel.Application\CurVer";
             RegistryKey excelVerKeyCUR_VER = null;
 
             String key1 = String.Empty;

@@ -171,6 +171,41 @@ namespace Excel2007Interface
             return (1);//non-zero = success
         }//end method
 
+        /// <summary>
+        /// Writes the session matrix held by PostDataArrayToMemory (iXdim rows, iYdim columns) to the
+        /// template's Data sheet, its first cell at m_strDataStartLocation.
+        /// </summary>
+        public bool PostDataArrayToTemplate()
+        {
+            //access data sheet by looking up data sheet pointer value (WS)
+            Excel.Worksheet WS = (Excel.Worksheet)excelWkbk.Sheets[m_strDataTabTitle];
+            if (WS == null) { m_strErrorMessage = "Unable to access Data worksheet"; return false; }
+
+            Excel.Range Rng = null;
+            try
+            {
+                // Splits the start cell, e.g. "A1", into its column number and row.
+                int iChars = 0, iStartColumn = 0;
+                while (char.IsLetter(m_strDataStartLocation[iChars]))
+                    iStartColumn = iStartColumn * 26 + char.ToUpper(m_strDataStartLocation[iChars++]) - 'A' + 1;
+                int iStartRow = Convert.ToInt32(m_strDataStartLocation.Substring(iChars));
+                Rng = WS.get_Range(m_strDataStartLocation, GetLastColumnName(iStartColumn + iYdim - 1) + (iStartRow + iXdim - 1).ToString());
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = e.Message;
+                return false;
+            }
+            Rng.Value2 = data;
+            Rng.Locked = true;
+
+            // Clean up references
+            releaseObject(Rng);
+            releaseObject(WS);
+
+            return true;
+        }//end method
+
 
         public bool WriteLastScheduledPMReportCycles(ref Excel.Workbook eWB)
         {
@@ -328,11 +363,11 @@ namespace Excel2007Interface
         
 
 
-        private System.IO.FileInfo GetLastUpdatedFileInDirectory(DirectoryInfo directoryInfo)
+        internal static System.IO.FileInfo GetLastUpdatedFileInDirectory(DirectoryInfo directoryInfo, string strPattern = "*.xls")
         {
             // The "*.xls" pattern also matches ".xlsx" files, because Windows matches on the short
             // 8.3 name. If the folder holds no matching file, null is returned.
-            System.IO.FileInfo[] fileInfos = directoryInfo.GetFiles("*.xls");
+            System.IO.FileInfo[] fileInfos = directoryInfo.GetFiles(strPattern);
 
             System.IO.FileInfo latestUpdatedFile = null;
             // Files last written on or before this floor date are never picked. The comparison is
@@ -537,7 +572,7 @@ namespace Excel2007Interface
         /// "ZZ". 64 is the code just before 'A', so 1 gives "A", 26 gives "Z", 27 gives "AA" and 52
         /// gives "AZ".
         /// </summary>
-        string GetLastColumnName(int lastColumnIndex)
+        internal static string GetLastColumnName(int lastColumnIndex)
         {
             string lastColumnName = "";
 

@@ -145,7 +145,7 @@ namespace Excel2007Interface
 			return UpdateLogInfoRetValues.NO_ERROR;
 		}
         
-        private void ReverseActivityLogRows(ref string[,] logMatrix, int numRows, int numCols)
+        internal static void ReverseActivityLogRows(ref string[,] logMatrix, int numRows, int numCols)
         {
 			int r, c;
 			string temp = string.Empty;
@@ -163,7 +163,7 @@ namespace Excel2007Interface
 			}
 		}
         
-        private string ReturnShortDate(string LongDateTimeStr)
+        private static string ReturnShortDate(string LongDateTimeStr)
         {
             string RetVal = string.Empty;
             int day, year;
@@ -344,7 +344,7 @@ namespace Excel2007Interface
             return RetVal;
         }
         
-        private void ConvertDateFormatInFirstColumn(ref string[,] Matrix, 
+        internal static void ConvertDateFormatInFirstColumn(ref string[,] Matrix, 
                                                     int numRows, int numCols, bool blogMatrix)
         {
             int r;

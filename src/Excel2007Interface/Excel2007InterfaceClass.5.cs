@@ -375,7 +375,7 @@ namespace Excel2007Interface
             if (!bNewFileExistsThatUsesExcel)
             {
                 //Without an encrypted file, an excel report file and a supported excel installation are required
-                if (m_strNewestFileName == String.Empty || evExcelVersion == ExcelVersionValues.EXCEL_UNSUPPORTED || evExcelVersion == ExcelVersionValues.EXCEL_NOT_INSTALLED)
+                if (m_strNewestFileName == String.Empty || evExcelVersion == ExcelVersionValues.EXCEL_UNSUPPORTED || evExcelVersion == ExcelVersionValues.NOT_INSTALLED)
                 {
                     m_strErrorMessage = "No Previous encrypted files exist and there are no excel file or excel application installed to create one";
                     return UpdateLogInfoRetValues.WORKBOOK_OPEN_ERROR;

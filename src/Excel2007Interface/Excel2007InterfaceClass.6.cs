@@ -588,6 +588,146 @@ namespace Excel2007Interface
             return retVal;
         }
 
+        /// <summary>
+        /// Puts this report's row at the top of the activity log (newest first, as the maintenance
+        /// checks read it), unless the report is rebuilt from an encrypted file whose log already
+        /// holds it, then writes the log to Activity Log A22:M and its row count to Calculations BF1.
+        /// Columns: date, device ID, total cycles, battery level, user, company, firmware version, part
+        /// revision, Y/N for scheduled PM, unscheduled repair, part revision and general query, notes.
+        /// Without Excel (no report workbook) only the matrix is updated.
+        /// </summary>
+        private UpdateLogInfoRetValues AddActivityLogData(ref Workbook eRptWB, ref Worksheet eSht, DateTime thisInstant,
+                                                          ref int numRows, ref string[,] logdataMatrix)
+        {
+            try
+            {
+                if (!m_bCreatingReportFromEncryptedFile)
+                {
+                    // An .xlsx report's log comes oldest first (GetArrayDataFromPreviousFile).
+                    if (m_bReverseOrderFlag)
+                        ReverseActivityLogRows(ref logdataMatrix, numRows, 13);
+                    string[] newRow = { thisInstant.ToString("dd-MMM-yy", CultureInfo.CreateSpecificCulture("en")), m_strDeviceID,
+                        ((long)dbldata[1, 1]).ToString(), m_strBatteryLevel, stReportDemoData.m_strUserName, stReportDemoData.m_strCompanyName,
+                        m_strCVeFirmwareVersion, stReportDemoData.m_strPartRevisionChange,
+                        (stReportDemoData.m_bScheduledMaintenanceReason == (int)EncryptedReportData.SCHEDULEDMAINTENANCEREASON.PLANNED) ? "Y" : "N",
+                        (stReportDemoData.m_bUnscheduledRepairReason == (int)EncryptedReportData.UNSCHEDULEDREPAIRREASON.UNPLANNED) ? "Y" : "N",
+                        (stReportDemoData.m_bPartRevisionReason == (int)EncryptedReportData.PARTREVISIONREASON.REVISION) ? "Y" : "N",
+                        (stReportDemoData.m_bGeneralQueryReason == (int)EncryptedReportData.GENERALQUERYREASON.QUERY) ? "Y" : "N",
+                        stReportDemoData.m_strNotes };
+                    string[,] newMatrix = new string[numRows + 1, 13];
+                    for (int c = 0; c < 13; c++)
+                    {
+                        // The encrypted copy cannot hold an empty cell at the end of the log.
+                        newMatrix[0, c] = string.IsNullOrEmpty(newRow[c]) ? "N/A" : newRow[c];
+                        for (int r = 0; r < numRows; r++)
+                            newMatrix[r + 1, c] = logdataMatrix[r, c];
+                    }
+                    logdataMatrix = newMatrix;
+                    numRows++;
+                }
+                if (eRptWB != null)
+                {
+                    if (!AccessWorkSheet(eRptWB, ref eSht, "Activity Log", m_strWorkBookSaveFilePath))
+                        return UpdateLogInfoRetValues.WORKBOOK_ACCESS_ERROR;
+                    if (numRows > 0)
+                        eSht.get_Range("A22", "M" + (21 + numRows).ToString()).Value2 = logdataMatrix;
+                    if (!AccessWorkSheet(eRptWB, ref eSht, "Calculations", m_strWorkBookSaveFilePath))
+                        return UpdateLogInfoRetValues.WORKBOOK_ACCESS_ERROR;
+                    eSht.get_Range("BF1", "BF1").Value2 = numRows.ToString();
+                }
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "Add Activity Log Data Error: " + e.Message;
+                return UpdateLogInfoRetValues.WORKBOOK_ACCESS_ERROR;
+            }
+            return UpdateLogInfoRetValues.NO_ERROR;
+        }
+
+        /// <summary>
+        /// Appends this report's custom data column (date, device ID, tool ID, part, program,
+        /// customer, target activity, target cycle time, maintenance requirement, maintenance interval,
+        /// starting cycle count) when there is none or rows 1 to 10 of the last one differ, unless the
+        /// report is rebuilt from an encrypted file, then writes the columns to Activity Log from B5
+        /// (rows 5 to 15) and their count to Calculations BF2. A matrix read from a report keeps one
+        /// empty column on its right; bZeroOutCustomCellsOnPopulate is set when none is left, so the
+        /// encrypted copy keeps every column. Without Excel only the matrix is updated.
+        /// </summary>
+        private UpdateLogInfoRetValues AddCustomData(ref Workbook eRptWB, ref Worksheet eSht, DateTime thisInstant,
+            ref int numCustomColumns, ref string[,] customdataMatrix, ref bool bZeroOutCustomCellsOnPopulate)
+        {
+            try
+            {
+                if (!m_bCreatingReportFromEncryptedFile)
+                {
+                    string[] newColumn = { thisInstant.ToString("dd-MMM-yy", CultureInfo.CreateSpecificCulture("en")), m_strDeviceID,
+                        m_MoldNumber, m_strPartName, m_strProgramName, m_strCustomerName, m_TargetActivity.ToString(),
+                        m_TargetCycleTime.ToString(), m_MaintenanceRequirement.ToString(), m_Maintenanceinterval.ToString(),
+                        m_StartingCycleCount.ToString() };
+                    bool bNewColumn = (customdataMatrix == null) || (numCustomColumns == 0);
+                    for (int r = 1; (r < 11) && !bNewColumn; r++)
+                        bNewColumn = (customdataMatrix[r, numCustomColumns - 1] != newColumn[r]);
+                    if (bNewColumn)
+                    {
+                        string[,] newMatrix = new string[11, numCustomColumns + 1];
+                        for (int r = 0; r < 11; r++)
+                        {
+                            for (int c = 0; c < numCustomColumns; c++)
+                                newMatrix[r, c] = customdataMatrix[r, c];
+                            newMatrix[r, numCustomColumns] = newColumn[r];
+                        }
+                        customdataMatrix = newMatrix;
+                        numCustomColumns++;
+                    }
+                }
+                bZeroOutCustomCellsOnPopulate = (customdataMatrix != null) && (numCustomColumns == customdataMatrix.GetUpperBound(1) + 1);
+                if (eRptWB != null)
+                {
+                    if (!AccessWorkSheet(eRptWB, ref eSht, "Activity Log", m_strWorkBookSaveFilePath))
+                        return UpdateLogInfoRetValues.WORKBOOK_ACCESS_ERROR;
+                    if (numCustomColumns > 0)
+                        eSht.get_Range("B5", GetLastColumnName(numCustomColumns + 1) + "15").Value2 = customdataMatrix;
+                    if (!AccessWorkSheet(eRptWB, ref eSht, "Calculations", m_strWorkBookSaveFilePath))
+                        return UpdateLogInfoRetValues.WORKBOOK_ACCESS_ERROR;
+                    eSht.get_Range("BF2", "BF2").Value2 = numCustomColumns.ToString();
+                }
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "Add Custom Data Error: " + e.Message;
+                return UpdateLogInfoRetValues.WORKBOOK_ACCESS_ERROR;
+            }
+            return UpdateLogInfoRetValues.NO_ERROR;
+        }
+
+        /// <summary>
+        /// Saves the report workbook to m_strWorkBookSaveFilePath and its PDF beside it at
+        /// m_strPDFFilePath, the paths SaveWorkBook set. A failed PDF still leaves the workbook saved.
+        /// </summary>
+        private UpdateLogInfoRetValues SaveDocuments(ref Workbook eRptWB, ref Worksheet eSht)
+        {
+            try
+            {
+                eRptWB.SaveAs(m_strWorkBookSaveFilePath, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
+                    XlSaveAsAccessMode.xlNoChange, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "Error Saving Workbook: [" + m_strWorkBookSaveFilePath + "] " + e.Message;
+                return UpdateLogInfoRetValues.WORKBOOK_SAVE_ERROR;
+            }
+            try
+            {
+                eRptWB.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, m_strPDFFilePath);
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "Error Saving PDF: [" + m_strPDFFilePath + "] " + e.Message;
+                return UpdateLogInfoRetValues.WORKBOOK_PDF_ERROR;
+            }
+            return UpdateLogInfoRetValues.NO_ERROR;
+        }
+
         public void SetEraseMostRecentFilesFlag( bool bFlag)
         {
             m_bEraseMostRecentFiles = bFlag;
@@ -756,7 +896,7 @@ namespace Excel2007Interface
         {
             ExcelVersionValues evv = GetExcelVersion();
 
-            if (evv >= ExcelVersionValues.EV2007 )
+            if (evv >= ExcelVersionValues.EXCEL_2007 )
             {
                 return eWB.HasVBProject;
             }
@@ -786,7 +926,7 @@ namespace Excel2007Interface
         /// 0-based array; null cells become empty strings. values.Length counts every element, so
         /// the input must be a single row.
         /// </summary>
-        private string[] ConvertToStringArray(System.Array values)
+        internal static string[] ConvertToStringArray(System.Array values)
         {
 
             // create a new string array

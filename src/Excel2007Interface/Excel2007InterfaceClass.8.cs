@@ -512,7 +512,8 @@ namespace Excel2007Interface
 
             try
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(obj))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
 
                 obj = null;
 
@@ -1249,9 +1250,9 @@ namespace Excel2007Interface
         /// </summary>
         public Boolean SendRegistrationEmail()
         {
-           // This check must stay first. With NONE_EMAIL neither branch below would create msg or
+           // This check must stay first. With NO_EMAIL neither branch below would create msg or
            // smtpclt, and the later member accesses would fail on null.
-           if(this.m_enEmailType == EmailStatusRetValues.NONE_EMAIL)
+           if(this.m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Registration Email...No Email Client specified";
                 return false;

@@ -10,7 +10,7 @@ using System.Net.Mail;
 using System.Net.Mime;
 using System.Net;
 using System.Security.Cryptography;
-using VisualStudio2010CalnoRoOnDemand;
+using VisualStudio2010CVeOnDemand;
 
 
 namespace Excel2007Interface
@@ -25,7 +25,7 @@ namespace Excel2007Interface
             // Only GMAIL_EMAIL and LOCAL_EMAIL build a message. GMAIL_EMAIL takes sender, server
             // and port from the purpose-specific data. LOCAL_EMAIL takes them from the shared
             // stMailClientData.
-            if(m_enEmailType == EmailStatusRetValues.UNKNOWN)
+            if(m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Customer Report Email...No Email Client specified";
                 return false;
@@ -119,7 +119,7 @@ namespace Excel2007Interface
         }
         public bool SendCorporateReportEmail()
         {
-            if (m_enEmailType == EmailStatusRetValues.UNKNOWN)
+            if (m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Corporate Report Email...No Email Client specified";
                 return false;
@@ -204,7 +204,7 @@ namespace Excel2007Interface
         }
         public bool SendUnlockEmail()
         {
-            if(m_enEmailType == EmailStatusRetValues.UNKNOWN)
+            if(m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Unlock Email...No Email Client specified";
                 return false;
@@ -293,7 +293,7 @@ namespace Excel2007Interface
         }
         public bool SendHelpDeskEmail()
         {
-            if (m_enEmailType == EmailStatusRetValues.UNKNOWN)
+            if (m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Help Desk Email...No Email Client specified";
                 return false;
@@ -375,7 +375,7 @@ namespace Excel2007Interface
         /// empty string gives all nulls. strEmail must not be null, and more than 100 entries
         /// overrun the array.
         /// </summary>
-        string[] ParseEmailAddresses(string strEmail)
+        internal static string[] ParseEmailAddresses(string strEmail)
         {
             string[] strEmailsArr = new string[100];
             int iPos = 0;

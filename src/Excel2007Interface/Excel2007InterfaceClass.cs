@@ -8,7 +8,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using System.Net.Sockets;
 using Frm = VisualStudio2010CVeOnDemand;
-using Word = Microsoft.Office.Interop.Word;
 using Microsoft.Win32;
 using System.Collections.Generic;
 #pragma  warning disable 168, 162
@@ -267,8 +266,7 @@ namespace Excel2007Interface
             {
                 if (excelApp == null)
                 {
-                    Type type = Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"));
-                    excelApp = (Excel.Application)Activator.CreateInstance(type);
+                    excelApp = new Excel.Application();
                     excelApp.Interactive = false;
                 }
             } catch(Exception lex)
@@ -323,7 +321,7 @@ namespace Excel2007Interface
             return true;
         }
 
-        private bool CreateADirectory(string strDir)
+        internal bool CreateADirectory(string strDir)
         {
             DirectoryInfo dInfo = null;
             try
@@ -542,7 +540,7 @@ namespace Excel2007Interface
                 if (iDate != null)
                 {
                     m_stlogFileMessages.Add("DoesInstallationDateTimeKeyExist: Installation Date String found: [" + InstallationDateString + "]");
-                    InstallationDateString = Frm.EncrpytionFilter.Decrypt(iDate, string.Empty);
+                    InstallationDateString = Frm.EncrpytionFilter.Decrypt(iDate, "INSTALL_DATE_KEY_PLACEHOLDER");
                 }
                 else
                 {

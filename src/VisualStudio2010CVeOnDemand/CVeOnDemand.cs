@@ -174,6 +174,20 @@ namespace VisualStudio2010CVeOnDemand
     }
     #endregion
 
+    #region CVeODGenericMessageIDs
+
+    /// <summary>
+    /// Indexes into CVeLanguages.GenericStrings, which holds LanguagesESL rows 108 to 119 in order
+    /// (index 0 is row 108).
+    /// </summary>
+    public enum CVeODGenericMessageIDs
+    {
+        CVeMESSAGE_NODEVICEINFO = 0,        // the required tool data is missing
+        CVeMESSAGE_DATAHASCHANGED = 3,      // tool data edited after a read, report can be generated
+        CVeMESSAGE_ENTERGENERATEREPORT = 6, // no device data read yet
+    }
+    #endregion
+
     #region CVeUpdateStates
 
     /// <summary>
@@ -254,6 +268,15 @@ namespace VisualStudio2010CVeOnDemand
     /// </summary>
     public struct EncryptedReportData
     {
+        /// <summary>
+        /// Report reasons as the int flags of the report demographics hold them: 1 when the box was
+        /// ticked, 0 when not.
+        /// </summary>
+        public enum SCHEDULEDMAINTENANCEREASON { OTHER, PLANNED }
+        public enum UNSCHEDULEDREPAIRREASON { UNPLANNED = 1 }
+        public enum GENERALQUERYREASON { QUERY = 1 }
+        public enum PARTREVISIONREASON { REVISION = 1 }
+
         public string m_strDeviceID;                    //  format digits are 0-f, length 16 digits
         public string m_strCustomerName;                //  format digits are 0-9, a-z, space, max length 20 digits
         public string m_strLanguage;                    //  0-English_USA,1-English_UK_Australia, 2-Spanish_Mexico, max length 2 digits

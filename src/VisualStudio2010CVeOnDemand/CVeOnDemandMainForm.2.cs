@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.Net.Mail;
 using System.Drawing;
 using System.Security.Principal;
+using static VisualStudio2010CVeOnDemand.StaticUtilityFunctions;
 
 namespace VisualStudio2010CVeOnDemand
 {
@@ -369,7 +370,7 @@ namespace VisualStudio2010CVeOnDemand
                                     lblpreferencesconfirm.Text = string.Empty;
                                 }
                             }
-                            else if (res == Excel2007Interface.RegistryAccessReturnValues.PASSWORD_NOT_EXISTS)
+                            else if (res == Excel2007Interface.RegistryAccessReturnValues.NO_PASSWORD_GIVEN)
                             {
                                 prevOpState = currentOpState;
                                 currentOpState = CVeODStates.PASSWORD_CHECK;
@@ -571,10 +572,10 @@ namespace VisualStudio2010CVeOnDemand
                             strHelpMe += "\n";
                             strHelpMe += "A Norvale representative will contact you as soon as possible.";
 
-                            LargeMessageBox detailsForm = new LargeMessageBox();
+                            HomeGrownMessageBox detailsForm = new HomeGrownMessageBox();
 
-                            detailsForm.RTBText = strHelpMe;
-                            detailsForm.TitleText = "Registration Request Status";
+                            detailsForm.PanelMessage = strHelpMe;
+                            detailsForm.TitleString = "Registration Request Status";
                             detailsForm.UpdateGUI();
                             detailsForm.ShowDialog();
 
@@ -973,7 +974,7 @@ namespace VisualStudio2010CVeOnDemand
                                         CVeOnDemandTimer.Start();
                                         break;
                                     }
-                                    else if (retVal1 == PasswordResponseStates.BAD_PASSWORD_FOUND)
+                                    else if (retVal1 == PasswordResponseStates.PASSWORD_FOUND)
                                     {
                                         // iCVeDeviceCOMPortNumber, not PortName, is what appears
                                         // in this message.
@@ -2487,7 +2488,7 @@ namespace VisualStudio2010CVeOnDemand
                         Excel2007Interface.ExcelVersionValues xlVersion = excelInterface.GetExcelVersion();
                         if (m_bAllowQueryMode == false)
                         {
-                            if ((xlVersion == Excel2007Interface.ExcelVersionValues.EXCEL_NOT_INSTALLED) ||
+                            if ((xlVersion == Excel2007Interface.ExcelVersionValues.NOT_INSTALLED) ||
                                 (xlVersion == Excel2007Interface.ExcelVersionValues.EXCEL_UNSUPPORTED))
                             {
                                 MessageBox.Show("Excel not installed, must switch the Mold Data Transfer Mode", "Mode Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -2510,7 +2511,7 @@ namespace VisualStudio2010CVeOnDemand
                         }
 
                         if ((xlVersion != Excel2007Interface.ExcelVersionValues.EXCEL_UNSUPPORTED) &&    // if Excel is installed
-                            (xlVersion != Excel2007Interface.ExcelVersionValues.EXCEL_NOT_INSTALLED)
+                            (xlVersion != Excel2007Interface.ExcelVersionValues.NOT_INSTALLED)
                             )
                         {
                             // Excel is opened for normal mode; for query mode when an Excel file
@@ -3055,7 +3056,7 @@ namespace VisualStudio2010CVeOnDemand
                         // PostProcessing may return a PDF error and still count as success. Any
                         // other non-success value ends the task.
                         if ((logfileRetVal != Excel2007Interface.UpdateLogInfoRetValues.WORKBOOK_PDF_ERROR) &&
-                                    (logfileRetVal != Excel2007Interface.UpdateLogInfoRetValues.WORKBOOK_UPDATE_LOG_SUCCESSFUL))
+                                    (logfileRetVal != Excel2007Interface.UpdateLogInfoRetValues.NO_ERROR))
                         {
                             tempStr = excelInterface.ErrorMessage;
                             excelInterface.SetEraseMostRecentFilesFlag(true);
@@ -3236,10 +3237,10 @@ namespace VisualStudio2010CVeOnDemand
                             strNoEmail += "\n";
                             strNoEmail += "A Norvale representative will contact you as soon as possible.";
 
-                            LargeMessageBox detailsForm = new LargeMessageBox();
+                            HomeGrownMessageBox detailsForm = new HomeGrownMessageBox();
 
-                            detailsForm.RTBText = strNoEmail;
-                            detailsForm.TitleText = "Help Request Status";
+                            detailsForm.PanelMessage = strNoEmail;
+                            detailsForm.TitleString = "Help Request Status";
                             detailsForm.UpdateGUI();
                             detailsForm.ShowDialog();
                         }
@@ -3413,10 +3414,10 @@ namespace VisualStudio2010CVeOnDemand
                             strNoEmail += "A Norvale representative will contact you as soon as possible.";
 
 
-                            LargeMessageBox detailsForm = new LargeMessageBox();
+                            HomeGrownMessageBox detailsForm = new HomeGrownMessageBox();
 
-                            detailsForm.RTBText = strNoEmail;
-                            detailsForm.TitleText = "Unlock Request Status";
+                            detailsForm.PanelMessage = strNoEmail;
+                            detailsForm.TitleString = "Unlock Request Status";
                             detailsForm.UpdateGUI();
                             detailsForm.ShowDialog();
 
@@ -3594,7 +3595,7 @@ namespace VisualStudio2010CVeOnDemand
                                     rgscf.m_strReportName = excelInterface.SaveFile;
                                 }
                                 else if ((xlver == Excel2007Interface.ExcelVersionValues.EXCEL_UNSUPPORTED) ||
-                                       ((xlver == Excel2007Interface.ExcelVersionValues.EXCEL_NOT_INSTALLED) && (m_bAllowQueryMode == false)))
+                                       ((xlver == Excel2007Interface.ExcelVersionValues.NOT_INSTALLED) && (m_bAllowQueryMode == false)))
                                 {
                                     MessageBox.Show("Must have Excel installed if no \"Molding Data Transfer\" is requested",
                                                     "Mode Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -3691,6 +3692,45 @@ namespace VisualStudio2010CVeOnDemand
                 case CVeODStates.UPDATE_MOLD_DATA_MOLD_ID:
                     break;
             }
+        }
+
+        /// <summary>
+        /// Parses the session dump the device sends after 's' into m_Matrix and hands the matrix to
+        /// excelInterface as string[rows, columns], as QuickExcelReport does with a stored one. The
+        /// dump holds one matrix row per line, cells separated by commas: three header rows (row 1,
+        /// column 1 is the current total cycle count), then one row per session. Lines without a
+        /// comma (the LF of the CR echo, blank lines) are skipped; at most 4 columns and 405 rows.
+        /// </summary>
+        private void parseSessionData(char[] buffer, long length)
+        {
+            ClearMatrix();
+            string[] strLines = new string(buffer, 0, (int)length).Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (string strLine in strLines)
+            {
+                string[] strCells = strLine.Split(',');
+                if ((strCells.Length < 2) || (m_Matrix.m_iNumberOfMatrixRows >= 405))
+                {
+                    continue;
+                }
+                for (int iCol = 0; (iCol < strCells.Length) && (iCol < 4); iCol++)
+                {
+                    m_Matrix.m_stMatrixColumn[iCol].m_strRowValues[m_Matrix.m_iNumberOfMatrixRows] = strCells[iCol].Trim();
+                }
+                m_Matrix.m_iNumberOfMatrixColumns = Math.Max(m_Matrix.m_iNumberOfMatrixColumns, Math.Min(strCells.Length, 4));
+                m_Matrix.m_iNumberOfMatrixRows++;
+            }
+
+            string[,] strArrSessionData = new string[m_Matrix.m_iNumberOfMatrixRows, m_Matrix.m_iNumberOfMatrixColumns];
+            for (int iRow = 0; iRow < m_Matrix.m_iNumberOfMatrixRows; iRow++)
+            {
+                for (int iCol = 0; iCol < m_Matrix.m_iNumberOfMatrixColumns; iCol++)
+                {
+                    strArrSessionData[iRow, iCol] = m_Matrix.m_stMatrixColumn[iCol].m_strRowValues[iRow];
+                }
+            }
+            excelInterface.DataRowWidth = strArrSessionData.GetUpperBound(0) + 1;
+            excelInterface.DataColumnHeight = strArrSessionData.GetUpperBound(1) + 1;
+            excelInterface.PostDataArrayToMemory(strArrSessionData);
         }
     }
 }

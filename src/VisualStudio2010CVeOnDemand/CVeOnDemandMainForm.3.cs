@@ -113,7 +113,7 @@ namespace VisualStudio2010CVeOnDemand
                     {
                         return true;
                     }
-                    if ((psw == PasswordResponseStates.INCORRECT_PASSWORD) || (psw == PasswordResponseStates.NO_RESPONSE))
+                    if ((psw == PasswordResponseStates.PASSWORD_FOUND) || (psw == PasswordResponseStates.NO_RESPONSE))
                     {
                         m_strErrorString = "Access Error Device on " + CVeOnDemandSerialPort.PortName + ".";
                         return false;
@@ -832,6 +832,28 @@ namespace VisualStudio2010CVeOnDemand
 
         private void InitializeDeviceInfoStruct()
         {
+            CVeDeviceInfo.ProgramName = new Char[15];
+            CVeDeviceInfo.MoldNumber = new Char[10];
+            CVeDeviceInfo.PartName = new Char[20];
+            CVeDeviceInfo.TargetActivity = new Char[2];
+            CVeDeviceInfo.TargetCycles = new Char[4];
+            CVeDeviceInfo.CustomerName = new Char[30];
+            CVeDeviceInfo.MaintenanceRequirement = new Char[6];
+            CVeDeviceInfo.MaintenanceInterval = new Char[6];
+            CVeDeviceInfo.StartingCycleCount = new Char[8];
+            CVeDeviceInfo.toolXfer = new Char[1];
+            CVeDeviceInfo.lastPMReportCycles = new Char[8];
+            CVeDeviceInfo.lastUnscheduleReportCycles = new Char[8];
+
+            pre170CVeDeviceInfo.ProgramName = new Char[15];
+            pre170CVeDeviceInfo.MoldNumber = new Char[10];
+            pre170CVeDeviceInfo.PartName = new Char[20];
+            pre170CVeDeviceInfo.TargetActivity = new Char[10];
+            pre170CVeDeviceInfo.TargetCycles = new Char[10];
+            pre170CVeDeviceInfo.CustomerName = new Char[30];
+            pre170CVeDeviceInfo.MaintenanceRequirement = new Char[7];
+            pre170CVeDeviceInfo.MaintenanceInterval = new Char[7];
+            pre170CVeDeviceInfo.StartingCycleCount = new Char[8];
         }
 
         /// <summary>

@@ -315,6 +315,8 @@ public partial class CVeOnDemandMainForm : Form
             // iReadTimeOut ms pass, so the calling thread stays busy for the whole wait.
             do
             {
+                // Where DataReceived is never raised (Mono), what the port holds is queued here.
+                if (inputQueue.Count == 0 && CVeOnDemandSerialPort.BytesToRead > 0) { CVeOnDemandSerialPort_DataReceived(null, null); }
                 if (inputQueue.Count > 0)
                 {
                     // The inner do-while runs only when Count > 0, so it always takes at least one

@@ -5,13 +5,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using Excel2007Interface;
-using USB_interface;
-using LanguageParserNameSpace;
-using FileCabinetNameSpace;
-using SecureDataFileNameSpace;
-using NetworkParametersNameSpace;
-using CVeAdminFields;
-using CVeSMTP;
+using static VisualStudio2010CVeOnDemand.StaticUtilityFunctions;
 
 namespace VisualStudio2010CVeOnDemand
 {

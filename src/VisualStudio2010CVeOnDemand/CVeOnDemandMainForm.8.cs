@@ -467,6 +467,7 @@ namespace VisualStudio2010CVeOnDemand
             this.tbMaintenanceInterval.TabIndex = 35;
             this.tbMaintenanceInterval.Text = "Optional";
             this.tbMaintenanceInterval.TextChanged += new System.EventHandler(this.tbMaintenanceInterval_TextChanged);
+            this.tbMaintenanceInterval.GotFocus += new System.EventHandler(this.tbMaintenanceInterval_GotFocus);
             // 
             // tbMaintenaceRequirement
             // 
@@ -478,6 +479,7 @@ namespace VisualStudio2010CVeOnDemand
             this.tbMaintenaceRequirement.TabIndex = 32;
             this.tbMaintenaceRequirement.Text = "Optional";
             this.tbMaintenaceRequirement.TextChanged += new System.EventHandler(this.tbMaintenaceRequirement_TextChanged);
+            this.tbMaintenaceRequirement.GotFocus += new System.EventHandler(this.tbMaintenaceRequirement_GotFocus);
             // 
             // tbTargetCycleTime
             // 
@@ -489,6 +491,7 @@ namespace VisualStudio2010CVeOnDemand
             this.tbTargetCycleTime.TabIndex = 27;
             this.tbTargetCycleTime.Text = "Optional";
             this.tbTargetCycleTime.TextChanged += new System.EventHandler(this.tbTargetCycleTime_TextChanged);
+            this.tbTargetCycleTime.GotFocus += new System.EventHandler(this.tbTargetCycleTime_GotFocus);
             // 
             // tbTargetActivity
             // 
@@ -500,6 +503,7 @@ namespace VisualStudio2010CVeOnDemand
             this.tbTargetActivity.TabIndex = 26;
             this.tbTargetActivity.Text = "Optional";
             this.tbTargetActivity.TextChanged += new System.EventHandler(this.tbTargetActivity_TextChanged);
+            this.tbTargetActivity.GotFocus += new System.EventHandler(this.tbTargetActivity_GotFocus);
             // 
             // tabDataStorage
             // 
@@ -1047,5 +1051,80 @@ namespace VisualStudio2010CVeOnDemand
             this.PerformLayout();
 
         }
+
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.TextBox tbSummaryStatus;
+        private System.Windows.Forms.TabControl tabCVeOnDemand;
+        private System.Windows.Forms.TabPage tabMoldData;
+        private System.Windows.Forms.TextBox lblMoldID;
+        private System.Windows.Forms.TextBox lblCustomer;
+        private System.Windows.Forms.TextBox lblPartName;
+        private System.Windows.Forms.TextBox lblProgramName;
+        private System.Windows.Forms.Button btnGenerateReport;
+        private System.Windows.Forms.Button btnGetCVeData;
+        private System.Windows.Forms.TextBox tbCustomer;
+        private System.Windows.Forms.TextBox tbProgramName;
+        private System.Windows.Forms.TextBox tbPartName;
+        private System.Windows.Forms.TextBox tbMoldID;
+        private System.Windows.Forms.TabPage tabTargetData;
+        private System.Windows.Forms.TextBox lblMaintInterval;
+        private System.Windows.Forms.TextBox lblInitMaintRequirement;
+        private System.Windows.Forms.TextBox lblTargetCycleTimeHelp;
+        private System.Windows.Forms.TextBox lblTargetActivityHelp;
+        private System.Windows.Forms.TextBox lblMaintenanceInterval;
+        private System.Windows.Forms.TextBox lblMaintenanceRequirement;
+        private System.Windows.Forms.TextBox lblTargetCycle;
+        private System.Windows.Forms.TextBox lblTargetActivity;
+        private System.Windows.Forms.Button btnGenerateReport2;
+        private System.Windows.Forms.Button btnGetCVeData2;
+        private System.Windows.Forms.TextBox tbMaintenanceInterval;
+        private System.Windows.Forms.TextBox tbMaintenaceRequirement;
+        private System.Windows.Forms.TextBox tbTargetCycleTime;
+        private System.Windows.Forms.TextBox tbTargetActivity;
+        private System.Windows.Forms.TabPage tabDataStorage;
+        private System.Windows.Forms.CheckBox cbEncryptedRootFile;
+        private System.Windows.Forms.CheckBox cbXLSPDFFileType;
+        private System.Windows.Forms.Label lblFileType;
+        private System.Windows.Forms.PictureBox tenthLanguageFlag;
+        private System.Windows.Forms.PictureBox ninethLanguageFlag;
+        private System.Windows.Forms.PictureBox eigthLanguageFlag;
+        private System.Windows.Forms.PictureBox seventhLanguageFlag;
+        private System.Windows.Forms.TextBox lblpreferencesconfirm;
+        private System.Windows.Forms.TextBox lblpreferencesnetworkdriveindicator;
+        private System.Windows.Forms.TextBox lblpreferencesdatalossrisk;
+        private System.Windows.Forms.PictureBox sixthLanguageFlag;
+        private System.Windows.Forms.PictureBox FifthLanguageFlag;
+        private System.Windows.Forms.PictureBox ChinseseLanguageFlag;
+        private System.Windows.Forms.PictureBox GermanLanguageFlag;
+        private System.Windows.Forms.PictureBox SpanishLanguageFlag;
+        private System.Windows.Forms.PictureBox EnglishLanguageFlag;
+        private System.Windows.Forms.Label lblSelectLanguage;
+        private System.Windows.Forms.Label lblpreferencescurrentset;
+        private System.Windows.Forms.Button btnPreferencesConfirm;
+        private System.Windows.Forms.Button btnDataStorageBrowse;
+        private System.Windows.Forms.TextBox tbReportFilesPath;
+        private System.Windows.Forms.Label lblReportsPath;
+        private System.Windows.Forms.TabPage tabSupport;
+        private System.Windows.Forms.Button btnLocalEmailClientConfigure;
+        private System.Windows.Forms.Button btnUnlockPassword;
+        private System.Windows.Forms.Button btnRequestUnlock;
+        private System.Windows.Forms.Button btnRequestHelp;
+        private System.Windows.Forms.TabPage tabReports;
+        private System.Windows.Forms.Label lblSelectEncryptedReport;
+        private System.Windows.Forms.Label lblSelectExcelReport;
+        private System.Windows.Forms.ComboBox cmbEncryptedReportSelect;
+        private System.Windows.Forms.ComboBox cmbSelectExcelReportFile;
+        private System.Windows.Forms.TextBox tbDeviceID;
+        private System.Windows.Forms.TextBox tbBatteryLevel;
+        private System.Windows.Forms.PictureBox PELNELINLogo;
+        private System.Windows.Forms.Button btnAbout;
+        private System.Windows.Forms.PictureBox MainPanelLogoBox;
+        private System.Windows.Forms.Label lblCopyright;
+        private System.Windows.Forms.Label lblMainPanelStatus;
+        private System.IO.Ports.SerialPort CVeOnDemandSerialPort;
+        private System.Windows.Forms.Timer CVeOnDemandTimer;
+        private System.Windows.Forms.ProgressBar CVeprogressBar;
+        private System.Windows.Forms.TextBox lblCVeDeviceID;
+        private System.Windows.Forms.TextBox lblCVeBatLevel;
     }
 }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Linq;
 using VisualStudio2010CVeOnDemand.Properties;
-using Cve_OnDemand;
 using Excel2007Interface;
 
 // Dieser Code ist nur für Windows!

@@ -1,9 +1,11 @@
 #region Using directives
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
+using Excel2007Interface;
 #endregion
 
 namespace VisualStudio2010CVeOnDemand
@@ -13,6 +15,203 @@ namespace VisualStudio2010CVeOnDemand
     /// </summary>
     public partial class CVeOnDemandMainForm : Form
     {
+        #region Declarations
+        private const string cypherKey = "CYPHER_KEY_PLACEHOLDER";
+
+        private Excel2007InterfaceClass excelInterface;
+        private DebugFileClass dbFile = new DebugFileClass();
+        private GenericProgressIndicator IndicatorPanel = new GenericProgressIndicator();
+        private System.Windows.Forms.Timer m_tProgressIndicatorTimer = new System.Windows.Forms.Timer();
+        private WorkerThread m_oldReportScan;
+
+        // State machine
+        private CVeODStates currentOpState = CVeODStates.DO_NOTHING;
+        private CVeODStates prevOpState = CVeODStates.DO_NOTHING;
+        private CVeSearchConnectInterrogateStates currentOpSearchState = CVeSearchConnectInterrogateStates.IDLE1;
+        private CVeSearchConnectInterrogateStates prevOpSearchState = CVeSearchConnectInterrogateStates.IDLE1;
+
+        // Device, report and request data
+        private CVeDeviceInfoStruct CVeDeviceInfo;
+        private CVeDeviceInfoStruct pre170CVeDeviceInfo;
+        private CVeReportInfoStruct CVeReportInfo;
+        private CVeHelpDeskRequestInfoStruct CVeHelpInfo;
+        private CVeUnlockRequestInfoStruct CVeUnlockInfo;
+        private LocalEmailStruct CVeLclEmailInfo;
+        private SessionMatrix m_Matrix;
+        private string m_strDeviceID = string.Empty;
+        private int m_iBatteryLevel = 0;
+        private string m_strFirmwareVersion = string.Empty;
+        private List<string> m_lstO2MDeviceID = new List<string>();
+        private uint OriginalReadFletcherChecksum = 0;
+        private uint PostReportFletcherChecksum = 0;
+        private UpdateLogInfoRetValues logfileRetVal = UpdateLogInfoRetValues.NO_ERROR;
+
+        // Serial communication buffers
+        private char[] inbuffer = new char[65536];
+        private char[] tempBuf = new char[1024];
+        private char[] outchar = new char[2];
+        private char[] CVeCustomBuffer = new char[132];
+        private Queue<char> inputQueue = new Queue<char>();
+        private long iSessionTotalActualBytes = 0;
+        private int iByteCnt = 0;
+        private bool IsATimeOut = false;
+
+        // Port search
+        private int iNumCOMPorts = 0;
+        private string[] iCVeCandidateCOMPorts = new string[256];
+        private int iCVeCandidateCOMPortsIndex = 0;
+        private int iCVeEnumeratedCOMPortsIndex = 0;
+        private int iCVeNumberCandidatePorts = 0;
+        private int iCVeDeviceCOMPortNumber = 0;
+        private int iMaxSearchForUnitsRetries = 0;
+        private int iMaxDataSummaryRetries = 0;
+
+        // Folders and files
+        private string m_strWorkingDirectory = string.Empty;
+        private string m_strExcelRelativePath = string.Empty;
+        private string m_strRootDataPath = string.Empty;
+        private string m_strDebugLogFileDir = string.Empty;
+        private string m_strEncryptedReportFileDir = string.Empty;
+        private string m_strSourceDataEncryptedReportFileDir = string.Empty;
+        private string m_strSelectedReportFile = string.Empty;
+        private string m_strErrorString = string.Empty;
+        private string strErrMsg = string.Empty;
+
+        // Password request
+        private string m_strPRUserName = string.Empty;
+        private string m_strPRCompany = string.Empty;
+        private string m_strPRDeviceID = string.Empty;
+        private string m_strPRPhoneNumber = string.Empty;
+        private string m_strPREmail = string.Empty;
+
+        // Flags
+        private bool bDataSaved = false;
+        private bool bDeviceLocked = false;
+        private bool IsGmailAvailable = false;
+        private bool IsGmailDefault = false;
+        private bool IsLocalEmailAvailable = false;
+        private bool IsPingComplete = false;
+        private bool IsPingSuccessful = false;
+        private bool m_bAllowQueryMode = false;
+        private bool m_bCreateReportFromEncryptedFile = false;
+        private bool m_bDataLockCustomerNameFlag = false;
+        private bool m_bDataLockMaintenanceIntervalFlag = false;
+        private bool m_bDataLockMaintenanceRequirementFlag = false;
+        private bool m_bDataLockMoldIDFlag = false;
+        private bool m_bDataLockPartNameFlag = false;
+        private bool m_bDataLockProgramNameFlag = false;
+        private bool m_bDataLockTargetActivityFlag = false;
+        private bool m_bDataLockTargetCycleTimeFlag = false;
+        private bool m_bDataRootPathIsLocal = true;
+        private bool m_bEmailEncryptedReportFile = false;
+        private bool m_bEncryptedFileCreation = false;
+        private bool m_bFirstTimeSignOn = false;
+        private bool m_bIgnoreEncryptedReportIndexSelectEvent = false;
+        private bool m_bIgnoreExcelReportIndexSelectEvent = false;
+        private bool m_bIsPre170CustomData = false;
+        private bool m_bO2MEnable = false;
+        private bool m_bPDFSuccessful = false;
+        private bool m_bProcessStoredFileOnly = false;
+        private bool m_bSavedLocalEmailConfig = false;
+        private bool m_bUpdateStartingCyclesCount = false;
+        private bool prevProgNameState, prevTargetActivityState, prevTargetCyclesState;
+        private bool prevMaintenanceIntervalState, prevMaintenanceRequirementState;
+
+        // Progress
+        private double m_MajorProgressIncr = 5;
+        private int m_progressTickCounter = 0;
+
+        /// <summary>
+        /// True while the old-report scan started at start-up is still running.
+        /// </summary>
+        private bool bProcessingFiles
+        {
+            get { return m_oldReportScan != null && !m_oldReportScan.IsScanComplete(); }
+        }
+        #endregion
+
+        #region Constructor
+        /*******************************************************************/
+        /// <summary>
+        /// Builds the window, loads the saved settings and the texts of the template, starts the
+        /// old-report scan and then the state machine in IDLE.
+        /// </summary>
+        public CVeOnDemandMainForm()
+        {
+            InitializeComponent();
+            if (IsApplicationAlreadyRunning())
+            {
+                MessageBox.Show("CVe OnDemand is already running", "CVe OnDemand", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                Environment.Exit(0);
+            }
+
+            InitializeDeviceInfoStruct();
+            excelInterface = new Excel2007InterfaceClass(this);
+            m_strWorkingDirectory = Application.StartupPath;
+            m_strExcelRelativePath = m_strWorkingDirectory + "\\" + "ReportTemplate.xls";
+            excelInterface.CurrentWorkingDirectory = m_strWorkingDirectory;
+            CVeLanguages.ApplicationDirectory = m_strWorkingDirectory;
+            excelInterface.InitEmailAndReportStructures();
+
+            // Saved report demographics: root folder and its sub-folders
+            excelInterface.ImportReportDemographics();
+            m_strRootDataPath = excelInterface.RootDataPath;
+            tbReportFilesPath.Text = m_strRootDataPath;
+            m_strDebugLogFileDir = m_strRootDataPath + "\\" + "DebugLogFiles";
+            m_strEncryptedReportFileDir = m_strRootDataPath + "\\" + "EncryptedDataFiles";
+            m_strSourceDataEncryptedReportFileDir = m_strRootDataPath + "\\" + "SourceData";
+            dbFile.Directory = m_strDebugLogFileDir;
+            if (!StaticUtilityFunctions.CreateADirectory(m_strDebugLogFileDir) ||
+                !StaticUtilityFunctions.CreateADirectory(m_strEncryptedReportFileDir) ||
+                !StaticUtilityFunctions.CreateADirectory(m_strSourceDataEncryptedReportFileDir))
+            {
+                MessageBox.Show(StaticUtilityFunctions.ErrorMessage, "Directory Creation Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            excelInterface.SourceDataDirectory = m_strSourceDataEncryptedReportFileDir;
+            excelInterface.EncryptedReportFileDir = m_strEncryptedReportFileDir;
+
+            // Local e-mail client configuration
+            CVeLclEmailInfo.m_strSenderEmailAddr = string.Empty;
+            CVeLclEmailInfo.m_strPassword = string.Empty;
+            CVeLclEmailInfo.m_strUserName = string.Empty;
+            CVeLclEmailInfo.m_strServerName = string.Empty;
+            CVeLclEmailInfo.m_iPortNumber = 25;
+            if (ImportLocalEmailClientConfiguration() == true)
+            {
+                excelInterface.localEmailSourceEmailAddress = CVeLclEmailInfo.m_strSenderEmailAddr;
+                excelInterface.localEmailPassword = CVeLclEmailInfo.m_strPassword;
+                excelInterface.localEmailSMTPServerHostName = CVeLclEmailInfo.m_strServerName;
+                excelInterface.localEmailSMTPServerPortNumber = CVeLclEmailInfo.m_iPortNumber.ToString();
+                excelInterface.localEmailUserName = CVeLclEmailInfo.m_strUserName;
+                excelInterface.localEmailSSL = CVeLclEmailInfo.SSL;
+            }
+            excelInterface.AllowQueryMode = m_bAllowQueryMode;
+            cbXLSPDFFileType.Checked = !m_bAllowQueryMode;
+
+            // Texts and flags of the template
+            CVeLanguages.TemplateFilePath = m_strExcelRelativePath;
+            if (CVeLanguages.GetLanguageStrings() == false)
+            {
+                MessageBox.Show(CVeLanguages.ErrorMessage, "Language Template Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            PictureBox[] flagBoxes = { EnglishLanguageFlag, SpanishLanguageFlag, GermanLanguageFlag, ChinseseLanguageFlag, FifthLanguageFlag,
+                                       sixthLanguageFlag, seventhLanguageFlag, eigthLanguageFlag, ninethLanguageFlag, tenthLanguageFlag };
+            List<CVeLanguages.FlagData> lstFlags = CVeLanguages.GetFlagData;
+            for (int i = 0; i < lstFlags.Count && i < flagBoxes.Length; i++)
+            {
+                flagBoxes[i].Image = lstFlags[i].m_imgFlag;
+            }
+            CVeLanguages.UpdateLanguage(excelInterface.ReportLanguage);
+            RefreshGUI(excelInterface.ReportLanguage);
+
+            // Old-report scan, then the state machine
+            m_oldReportScan = new WorkerThread(new ReportManager(m_strRootDataPath, m_strExcelRelativePath));
+            m_oldReportScan.InitializeThread(SelectThreadTask.EXCEL_FILE_SCAN);
+            currentOpState = CVeODStates.IDLE;
+            CVeOnDemandTimer.Start();
+        }
+        #endregion
+
         #region Private Methods
         /*******************************************************************/
         /// <summary>
@@ -232,6 +431,15 @@ namespace VisualStudio2010CVeOnDemand
             }
             return false;
 
+        }
+
+        /*******************************************************************/
+        /// <summary>
+        /// Name and version of the operating system, for the debug log header.
+        /// </summary>
+        private string getOSInfo()
+        {
+            return Environment.OSVersion.VersionString;
         }
 
         /*******************************************************************/

@@ -92,9 +92,9 @@ namespace VisualStudio2010CVeOnDemand
         /// </summary>
         public bool SendRegistrationEmail()
         {
-            // NONE means no mail route is chosen, so the method fails without touching the
+            // NO_EMAIL means no mail route is chosen, so the method fails without touching the
             // network. Every Send* method starts with the same guard.
-            if (m_enEmailType == EmailStatusRetValues.NONE)
+            if (m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Registration Email...No Email Client specified";
                 return (false);
@@ -210,7 +210,7 @@ namespace VisualStudio2010CVeOnDemand
         /// </summary>
         public bool SendCustomerReportEmail(string strEmailAddress)
         {
-            if (m_enEmailType == EmailStatusRetValues.NONE)
+            if (m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Customer Report Email...No Email Client specified";
                 return (false);
@@ -316,7 +316,7 @@ namespace VisualStudio2010CVeOnDemand
         /// </summary>
         public bool SendCorporateReportEmail()
         {
-            if (m_enEmailType == EmailStatusRetValues.NONE)
+            if (m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Corporate Report Email...No Email Client specified";
                 return (false);
@@ -413,7 +413,7 @@ namespace VisualStudio2010CVeOnDemand
         /// </summary>
         public bool SendUnlockEmail()
         {
-            if (m_enEmailType == EmailStatusRetValues.NONE)
+            if (m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Unlock Email...No Email Client specified";
                 return (false);
@@ -517,7 +517,7 @@ namespace VisualStudio2010CVeOnDemand
         /// </summary>
         public bool SendHelpDeskEmail()
         {
-            if (m_enEmailType == EmailStatusRetValues.NONE)
+            if (m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Help Desk Email...No Email Client specified";
                 return (false);
@@ -611,7 +611,7 @@ namespace VisualStudio2010CVeOnDemand
         /// </summary>
         public bool SendCorruptDeviceHelpDeskEmail()
         {
-            if (m_enEmailType == EmailStatusRetValues.NONE)
+            if (m_enEmailType == EmailStatusRetValues.NO_EMAIL)
             {
                 m_strErrorMessage = "Cannot Send Corporate Report Email...No Email Client specified";
                 return (false);

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
-using CVeLanguages;
+using static VisualStudio2010CVeOnDemand.CVeLanguages;
 
 namespace VisualStudio2010CVeOnDemand
 {
@@ -235,6 +235,44 @@ namespace VisualStudio2010CVeOnDemand
                 return false;
             }
 
+            return true;
+        }
+
+        /// <summary>
+        /// Mirror of ReadDataArray: writes DataArray's first iNumRows rows and iNumCols columns into
+        /// the worksheet row by row, from strStartCol to strEndCol starting at iStartRow.
+        /// </summary>
+        public static bool WriteDataArray(int iWorkBookIndex, string strWorkSheetName, string[,] DataArray,
+                                          string strStartCol, string strEndCol,
+                                          int iStartRow, int iNumRows, int iNumCols)
+        {
+            Excel.Worksheet wkSheet = null;
+            try
+            {
+                if (AccessWorkSheet(iWorkBookIndex, ref wkSheet, strWorkSheetName) == false)
+                {
+                    m_strErrorMessage = "Write Data Array Error: Unable to access worksheet [" + strWorkSheetName + "]";
+                    return false;
+                }
+                for (int i = iStartRow; i < iStartRow + iNumRows; i++)
+                {
+                    string[,] rowArray = new string[1, iNumCols];
+                    for (int j = 0; j < iNumCols; j++)
+                    {
+                        rowArray[0, j] = DataArray[i - iStartRow, j];
+                    }
+                    wkSheet.get_Range(strStartCol + i.ToString(), strEndCol + i.ToString()).Cells.Value2 = rowArray;
+                }
+            }
+            catch (Exception ex)
+            {
+                m_strErrorMessage = "Write Data Array Error: " + ex.Message;
+                ReleaseWorkSheetObject(ref wkSheet);
+                return false;
+            }
+
+            //  Clean Up
+            ReleaseWorkSheetObject(ref wkSheet);
             return true;
         }
 
@@ -624,6 +662,36 @@ namespace VisualStudio2010CVeOnDemand
         }
 
         /// <summary>
+        /// Saves the workbook to strExcelWorkBookFilePath and exports it as a PDF to strPDFFilePath,
+        /// the two paths SaveWorkBook gives.
+        /// </summary>
+        public static bool SaveDocuments(int iWkBookIndex, string strExcelWorkBookFilePath, string strPDFFilePath)
+        {
+            try
+            {
+                m_arrWorkBooks[iWkBookIndex].SaveAs(strExcelWorkBookFilePath,
+                                               Missing.Value, Missing.Value, Missing.Value,
+                                               Missing.Value, Missing.Value, Excel.XlSaveAsAccessMode.xlNoChange,
+                                               Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+            }
+            catch (Exception ex)
+            {
+                m_strErrorMessage = "Error Saving Workbook: [" + strExcelWorkBookFilePath + "] " + ex.Message;
+                return false;
+            }
+            try
+            {
+                m_arrWorkBooks[iWkBookIndex].ExportAsFixedFormat(Excel.XlFixedFormatType.xlTypePDF, strPDFFilePath);
+            }
+            catch (Exception ex)
+            {
+                m_strErrorMessage = "Error Saving PDF: [" + strPDFFilePath + "] " + ex.Message;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Close a report workbook without saving and release its COM object
         /// </summary>
         /// <param name="iWorkBookIndex"></param>
@@ -719,7 +787,8 @@ namespace VisualStudio2010CVeOnDemand
             bool bRet = true;
             try
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(obj))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
                 obj = null;
             }
             catch (Exception ex)
@@ -772,7 +841,7 @@ namespace VisualStudio2010CVeOnDemand
         public static bool GetExcelVersion(ref int iExcelVersion)
         {
             // Key
-            string strKey = @"\Excel.Application\CurVer";
+            string strKey = @"Excel.Application\CurVer";
             RegistryKey rKey = null;
 
             // Subkey to search on

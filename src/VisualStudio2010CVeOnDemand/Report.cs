@@ -317,7 +317,7 @@ namespace VisualStudio2010CVeOnDemand
                 }
 
                 //save the changes made to the Activity log
-                if (!ExcelFunctions.SaveDocuments(m_iWorkBookNumber, m_strFilePath, m_strFilePath))
+                if (!ExcelFunctions.SaveDocuments(m_iWorkBookNumber, m_strFilePath, m_strPDFFilePath))
                 {
                     m_strErrorMessage = "WriteAllData Error: " + ExcelFunctions.ErrorMessage;
                     return false;

@@ -15,9 +15,11 @@ namespace VisualStudio2010CVeOnDemand
 		private string m_strErrorMessage = string.Empty;
 		private string m_strProgressLabel = String.Empty;
 		private double m_dProgressNumeric;
+		private Object m_hObj;
 
 		public WorkerThread(Object hObj)
 		{
+			m_hObj = hObj;
 			m_delParameterUpdate = new ParametersUpdateDelegate(UpdateProgressParameters);
 		}
 
@@ -39,6 +41,8 @@ namespace VisualStudio2010CVeOnDemand
 						break;
 				}
 				m_threadTask = new Thread(m_threadTaskDelegate);
+				m_threadTask.IsBackground = true;
+				m_threadTask.Start();
 			}
 			catch (Exception e)
 			{
@@ -53,9 +57,18 @@ namespace VisualStudio2010CVeOnDemand
 			return;
 		}
 
+		/// <summary>
+		/// Brings old reports under the report root into the current folder layout. Each step
+		/// needs the one before it, so the scan stops at the first that fails.
+		/// </summary>
 		private void ExcelFileScan()
 		{
-			return;
+			ReportManager rptManager = (ReportManager)m_hObj;
+			if (rptManager.ImportOldReports() && rptManager.ParseOldCustomerReports() &&
+				rptManager.MakeDeviceIDDirectories() && rptManager.MakeMoldPartNameIDDirectories())
+			{
+				rptManager.WriteNewReports();
+			}
 		}
 
 		public bool CancelScan()

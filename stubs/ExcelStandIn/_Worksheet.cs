@@ -1,3 +1,4 @@
+// Stand-in for Excel's Microsoft.Office.Interop.Excel _Worksheet interface (Excel is not on these machines).
 namespace Microsoft.Office.Interop.Excel
 {
     using System;
@@ -8,7 +9,7 @@ namespace Microsoft.Office.Interop.Excel
     /// Embedded COM interface. The Guid must equal Excel's _Worksheet interface ID so it is treated
     /// as the same type as Excel's own worksheet.
     /// </summary>
-    [Guid("000208D8-0000-0000-C000-000000000046"), TypeIdentifier, ComImport]
+    [Guid("000208D8-0000-0000-C000-000000000046")]
     public interface _Worksheet
     {
         /// <summary>
@@ -32,11 +33,12 @@ namespace Microsoft.Office.Interop.Excel
 
 
         /// <summary>
-        /// Used as Range[Cell1, Cell2]. Cell2 may be left out to address a single cell or a named
-        /// range.
+        /// Used as Range[Cell1, Cell2] and get_Range(Cell1, Cell2). Cell2 may be left out to address
+        /// a single cell.
         /// </summary>
-        [DispId(197), IndexerName("Range")]
-        Range this[[In, MarshalAs(UnmanagedType.Struct)] object Cell1, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Cell2] { [return: MarshalAs(UnmanagedType.Interface)] [DispId(197)] get; }
+        [DispId(197)]
+        RangeIndexer Range { get; }
+        Range get_Range([In, MarshalAs(UnmanagedType.Struct)] object Cell1, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Cell2);
 
         /// <summary>
         /// Any argument left out reaches Excel as missing, so Excel applies its own default for

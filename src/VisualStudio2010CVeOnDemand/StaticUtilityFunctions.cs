@@ -1,0 +1,345 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Excel2007Interface;
+
+namespace VisualStudio2010CVeOnDemand
+{
+    /// <summary>
+    /// Helpers shared by the report classes, the Excel interface and the main form. The bool methods
+    /// return false on failure and leave the reason in ErrorMessage, which is never cleared. Where
+    /// the job already exists in Excel2007InterfaceClass or EncrpytionFilter, the method here calls it.
+    /// </summary>
+    internal static class StaticUtilityFunctions
+    {
+        private static string m_strErrorMessage = string.Empty;
+
+        #region Conversions
+
+        /// <summary>
+        /// Keeps only the digits of a version text, so "1.7.0" gives 170 and "1.5.5" gives 155.
+        /// Fails when the text holds no digits.
+        /// </summary>
+        public static bool ConvertVersionStringToInt(string strVersion, ref int iVersion)
+        {
+            try
+            {
+                string strDigits = new string(strVersion.Where(char.IsDigit).ToArray());
+                if (!Int32.TryParse(strDigits, out iVersion))
+                {
+                    m_strErrorMessage = "ConvertVersionStringToInt Error: Version string [" + strVersion + "] holds no version number";
+                    return false;
+                }
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "ConvertVersionStringToInt Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        public static bool ReverseActivityLogRows(ref string[,] logMatrix, int iNumRows, int iNumCols)
+        {
+            try
+            {
+                Excel2007InterfaceClass.ReverseActivityLogRows(ref logMatrix, iNumRows, iNumCols);
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "ReverseActivityLogRows Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        public static bool ConvertDateFormatInFirstColumn(ref string[,] Matrix, int iNumRows, int iNumCols, bool bLogMatrix)
+        {
+            try
+            {
+                Excel2007InterfaceClass.ConvertDateFormatInFirstColumn(ref Matrix, iNumRows, iNumCols, bLogMatrix);
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "ConvertDateFormatInFirstColumn Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Month number 1 to 12 of a text that starts with an English month name or its first three
+        /// letters, such as "March 5"; 0 when none matches.
+        /// </summary>
+        public static int GetMonthNumber(string strMonth)
+        {
+            string[] strMonths = CultureInfo.InvariantCulture.DateTimeFormat.AbbreviatedMonthNames;
+            for (int i = 0; i < 12; i++)
+            {
+                if (strMonth.Trim().StartsWith(strMonths[i], StringComparison.OrdinalIgnoreCase))
+                    return i + 1;
+            }
+            m_strErrorMessage = "GetMonthNumber Error: [" + strMonth + "] does not start with a month name";
+            return 0;
+        }
+
+        public static string[] ConvertToStringArray(Array values)
+        {
+            return Excel2007InterfaceClass.ConvertToStringArray(values);
+        }
+
+        /// <summary>
+        /// Column letters of a 1-based column index: 1 gives "A", 27 gives "AA".
+        /// </summary>
+        public static string GetLastExcelColumn(int iColumn)
+        {
+            return Excel2007InterfaceClass.GetLastColumnName(iColumn);
+        }
+
+        public static uint CustomChecksum(char[] Buf, uint startIndex, uint length)
+        {
+            return EncrpytionFilter.CustomChecksum(Buf, startIndex, length);
+        }
+
+        public static string[] ParseEmailAddresses(string strEmail)
+        {
+            return Excel2007InterfaceClass.ParseEmailAddresses(strEmail);
+        }
+
+        /// <summary>
+        /// Removes the characters a Windows file or folder name cannot hold (\ / : * ? " < > | and
+        /// control characters), so the text can be used as one path segment.
+        /// </summary>
+        public static bool FilterIllegalPathCharacters(ref string strPathSegment)
+        {
+            try
+            {
+                foreach (char c in Path.GetInvalidFileNameChars().Concat("\\/:*?\"<>|"))
+                {
+                    strPathSegment = strPathSegment.Replace(c.ToString(), string.Empty);
+                }
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "FilterIllegalPathCharacters Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+        #endregion Conversions
+
+        #region Files and Directories
+
+        public static bool CreateADirectory(string strDirectory)
+        {
+            Excel2007InterfaceClass excelInterface = new Excel2007InterfaceClass();
+            if (!excelInterface.CreateADirectory(strDirectory))
+            {
+                m_strErrorMessage = excelInterface.ErrorMessage;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Finds a file by name anywhere under strRootDirectory and returns its full path.
+        /// </summary>
+        public static bool FindFullFilePath(string strFileName, string strRootDirectory, ref string strFullFilePath)
+        {
+            try
+            {
+                FileInfo[] fInfos = new DirectoryInfo(strRootDirectory).GetFiles(strFileName, SearchOption.AllDirectories);
+                if (fInfos.Length == 0)
+                {
+                    m_strErrorMessage = "FindFullFilePath Error: File [" + strFileName + "] not found";
+                    return false;
+                }
+                strFullFilePath = fInfos[0].FullName;
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "FindFullFilePath Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Sets strNewestFileName to the newest file in strDirectory matching strPattern and, when a
+        /// device ID is given, holding it as a name field (report names are
+        /// customer_tool_deviceID_day_month_year_hour_minute_second). iYear gets that file's year.
+        /// Returns false, with an empty name, when there is no such file.
+        /// </summary>
+        public static bool SetNewestFile(string strDirectory, ref string strNewestFileName, ref int iYear, string strPattern, string strDeviceID)
+        {
+            strNewestFileName = string.Empty;
+            try
+            {
+                FileInfo fInfo = Excel2007InterfaceClass.GetLastUpdatedFileInDirectory(new DirectoryInfo(strDirectory),
+                    (strDeviceID == string.Empty) ? strPattern : "*_" + strDeviceID + "_" + strPattern);
+                if (fInfo == null)
+                {
+                    m_strErrorMessage = "SetNewestFile Error: No " + strPattern + " file in [" + strDirectory + "]";
+                    return false;
+                }
+                strNewestFileName = fInfo.FullName;
+                iYear = fInfo.LastWriteTime.Year;
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "SetNewestFile Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        public static bool SortFilesMostRecentFirst(ref FileInfo[] fInfos)
+        {
+            try
+            {
+                fInfos = fInfos.OrderByDescending(f => f.LastWriteTime).ToArray();
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "SortFilesMostRecentFirst Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The newest file of each device ID in strDirectory (the ID is the seventh '_' field from
+        /// the end of a report name), newest first.
+        /// </summary>
+        public static bool GetListMostRecentEncryptedFilesFromDeviceID(string strDirectory, List<string> lstPatterns, ref List<FileInfo> lstFiles)
+        {
+            try
+            {
+                DirectoryInfo dInfo = new DirectoryInfo(strDirectory);
+                lstFiles = lstPatterns.SelectMany(p => dInfo.GetFiles(p))
+                    .GroupBy(f => { string[] s = Path.GetFileNameWithoutExtension(f.Name).Split('_'); return (s.Length >= 7) ? s[s.Length - 7] : f.Name; })
+                    .Select(g => g.OrderByDescending(f => f.LastWriteTime).First())
+                    .OrderByDescending(f => f.LastWriteTime).ToList();
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "GetListMostRecentEncryptedFilesFromDeviceID Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The newest file of each pattern in each folder under strRootDirectory (all levels when
+        /// bSearchSubDirectories), leaving out folders named strExcludedDirectoryName; newest first.
+        /// </summary>
+        public static bool MostRecentFilesInDirectoryTree(string strRootDirectory, List<string> lstPatterns, bool bSearchSubDirectories,
+                                                          ref List<FileInfo> lstFiles, string strExcludedDirectoryName)
+        {
+            try
+            {
+                DirectoryInfo dInfo = new DirectoryInfo(strRootDirectory);
+                SearchOption searchOption = bSearchSubDirectories ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly;
+                lstFiles = lstPatterns.SelectMany(p => dInfo.GetFiles(p, searchOption)
+                        .Where(f => !f.DirectoryName.Split('\\', '/').Contains(strExcludedDirectoryName))
+                        .GroupBy(f => f.DirectoryName)
+                        .Select(g => g.OrderByDescending(f => f.LastWriteTime).First()))
+                    .OrderByDescending(f => f.LastWriteTime).ToList();
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "MostRecentFilesInDirectoryTree Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Renames the file to the new extension when its extension is in the allowed list; other
+        /// files are left as they are.
+        /// </summary>
+        public static bool ChangeFileExtension(string strFilePath, string strNewExtension, List<string> lstAllowedExtensions)
+        {
+            try
+            {
+                FileInfo fInfo = new FileInfo(strFilePath);
+                if (lstAllowedExtensions.Contains(fInfo.Extension, StringComparer.OrdinalIgnoreCase))
+                {
+                    fInfo.MoveTo(Path.ChangeExtension(fInfo.FullName, strNewExtension));
+                }
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "ChangeFileExtension Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Moves the reports (*.xls*) of a customer folder into its ReportBackup subfolder.
+        /// </summary>
+        public static bool MoveFiles(string strDirectory)
+        {
+            string strBackupDirectory = strDirectory + "\\ReportBackup";
+            if (!CreateADirectory(strBackupDirectory))
+                return false;
+            try
+            {
+                foreach (FileInfo fInfo in new DirectoryInfo(strDirectory).GetFiles("*.xls*"))
+                {
+                    fInfo.MoveTo(strBackupDirectory + "\\" + fInfo.Name);
+                }
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "MoveFiles Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// bFilesExist tells whether any file lies anywhere under strDirectory.
+        /// </summary>
+        public static bool AreThereAnyFiles(string strDirectory, ref bool bFilesExist)
+        {
+            try
+            {
+                bFilesExist = new DirectoryInfo(strDirectory).GetFiles("*", SearchOption.AllDirectories).Length > 0;
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "AreThereAnyFiles Error: " + e.Message;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Writes the encrypted text as ASCII, the encoding SecureDataFile reads it back with.
+        /// </summary>
+        public static bool WriteEncryptedStringToFile(string strEncryptedData, string strFilePath)
+        {
+            try
+            {
+                File.WriteAllText(strFilePath, strEncryptedData, Encoding.ASCII);
+            }
+            catch (Exception e)
+            {
+                m_strErrorMessage = "WriteEncryptedStringToFile Error: [" + strFilePath + "] " + e.Message;
+                return false;
+            }
+            return true;
+        }
+        #endregion Files and Directories
+
+        public static string ErrorMessage
+        {
+            get { return m_strErrorMessage; }
+        }
+    }
+}
