@@ -147,6 +147,7 @@ namespace VisualStudio2010CVeOnDemand
 
             InitializeDeviceInfoStruct();
             excelInterface = new Excel2007InterfaceClass(this);
+            InitializeExcelReportConstantData();
             m_strWorkingDirectory = Application.StartupPath;
             m_strExcelRelativePath = m_strWorkingDirectory + "\\" + "ReportTemplate.xls";
             excelInterface.CurrentWorkingDirectory = m_strWorkingDirectory;
