@@ -40,8 +40,27 @@ public partial class CVeOnDemandMainForm : Form
                         }
 
                         this.m_strRootDataPath = fbdataStorage.SelectedPath;
-                        // These three subfolders hang off the folder as the user chose it, before
-                        // the suffix below is added. They do not sit under CVe\OnDemandReports.
+
+                        // The suffix is added only when the path does not already end with
+                        // CVe\OnDemandReports. For example, "D:\Data\CVe" gets "\OnDemandReports", and
+                        // "D:\Data" or "D:\X\OnDemandReports" gets "\CVe\OnDemandReports". The case
+                        // test uses ToUpper.
+                        if (!m_strRootDataPath.ToUpper().EndsWith("CVE\\ONDEMANDREPORTS"))
+                        {
+                            if (m_strRootDataPath.ToUpper().EndsWith("CVE"))
+                            {
+                                m_strRootDataPath += "\\OnDemandReports";
+                            }
+                            else if (m_strRootDataPath.ToUpper().EndsWith("ONDEMANDREPORTS") && !m_strRootDataPath.ToUpper().EndsWith("CVE\\ONDEMANDREPORTS"))
+                            {
+                                m_strRootDataPath += "\\CVe\\OnDemandReports";
+                            }
+                            else
+                            {
+                                m_strRootDataPath += "\\CVe\\OnDemandReports";
+                            }
+                        }
+                        // The three subfolders sit under CVe\OnDemandReports, as at start-up.
                         this.m_strDebugLogFileDir = this.m_strRootDataPath + "\\" + "DebugLogFiles";
                         this.m_strEncryptedReportFileDir = this.m_strRootDataPath + "\\" + "EncryptedDataFiles";
                         this.m_strSourceDataEncryptedReportFileDir = this.m_strRootDataPath + "\\" + "SourceData";
@@ -67,27 +86,6 @@ public partial class CVeOnDemandMainForm : Form
                         this.excelInterface.SourceDataDirectory = this.m_strSourceDataEncryptedReportFileDir;
                         this.excelInterface.EncryptedReportFileDir = this.m_strEncryptedReportFileDir;
                     }
-
-                    // The suffix is added only when the path does not already end with
-                    // CVe\OnDemandReports. For example, "D:\Data\CVe" gets "\OnDemandReports", and
-                    // "D:\Data" or "D:\X\OnDemandReports" gets "\CVe\OnDemandReports". The case
-                    // test uses ToUpper.
-                    if (!m_strRootDataPath.ToUpper().EndsWith("CVE\\ONDEMANDREPORTS"))
-                    {
-                        if (m_strRootDataPath.ToUpper().EndsWith("CVE"))
-                        {
-                            m_strRootDataPath += "\\OnDemandReports";
-                        }
-                        else if (m_strRootDataPath.ToUpper().EndsWith("ONDEMANDREPORTS") && !m_strRootDataPath.ToUpper().EndsWith("CVE\\ONDEMANDREPORTS"))
-                        {
-                            m_strRootDataPath += "\\CVe\\OnDemandReports";
-                        }
-                        else
-                        {
-                            m_strRootDataPath += "\\CVe\\OnDemandReports";
-                        }
-                    }
-
 
                     // The suffix can push a path that passed the first check over 218. In that
                     // case a fixed C:\ root is saved to the preferences file, while
@@ -372,6 +370,11 @@ public partial class CVeOnDemandMainForm : Form
 
             DialogResult drstatus = dlgpassword.ShowDialog();
 
+            // A refused pass code closes the dialog with No; the form's ErrorMessage says why.
+            if (drstatus == DialogResult.No)
+            {
+                MessageBox.Show(dlgpassword.ErrorMessage, "Pass Code Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             if (drstatus == DialogResult.OK)
             {
                 string tmp_string = dlgpassword.PELNELINPassWrd;

@@ -608,8 +608,7 @@ namespace VisualStudio2010CVeOnDemand
                     {
                         EncryptedReportData myReportData = myFile.ReportData;
 
-                        // An empty address marks the data as not to be mailed. QuickExcelReport
-                        // then writes "N/A" as the report email address.
+                        // An empty address marks the data as not to be mailed.
                         myReportData.m_strReportEmailAddress = String.Empty; // Use report email address as an indicator
                                                                              // that the user is not to be emailed this file.
 
@@ -721,9 +720,8 @@ namespace VisualStudio2010CVeOnDemand
             {
                 excelInterface.ReportUserName = encReportData.m_strUser;
                 excelInterface.ReportCompanyName= encReportData.m_strCompany;
-                // An empty stored address becomes "N/A" in the report.
-                excelInterface.ReportEmailAddress = encReportData.m_strReportEmailAddress == String.Empty ? "N/A" :
-                    encReportData.m_strReportEmailAddress;
+                // An empty address sends no customer copy of the rebuilt report.
+                excelInterface.ReportEmailAddress = encReportData.m_strReportEmailAddress;
             }
 
             IncrementProgressBar();

@@ -81,6 +81,8 @@ namespace VisualStudio2010CVeOnDemand
                         // Tells the report builder that its input comes from a decrypted file
                         // rather than a fresh query.
                         m_bCreateReportFromEncryptedFile = true;
+                        // No new data file is written for a rebuilt report: its backup copy is the file it came from.
+                        excelInterface.EncryptedFileName = strFullPathReportfile;
                         
                         if (!QuickExcelReport(rpData)) 
                         {

@@ -148,7 +148,7 @@ namespace VisualStudio2010CVeOnDemand
             InitializeDeviceInfoStruct();
             excelInterface = new Excel2007InterfaceClass(this);
             InitializeExcelReportConstantData();
-            m_strWorkingDirectory = Application.StartupPath;
+            m_strWorkingDirectory = System.IO.Path.GetDirectoryName(typeof(CVeOnDemandMainForm).Assembly.Location);
             m_strExcelRelativePath = m_strWorkingDirectory + "\\" + "ReportTemplate.xls";
             excelInterface.CurrentWorkingDirectory = m_strWorkingDirectory;
             CVeLanguages.ApplicationDirectory = m_strWorkingDirectory;

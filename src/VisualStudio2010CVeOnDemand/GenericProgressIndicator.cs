@@ -43,6 +43,7 @@ namespace VisualStudio2010CVeOnDemand
                 // The designer leaves Minimum and Maximum at 0 and 100. A value outside that range
                 // makes ProgressBar throw ArgumentOutOfRangeException.
                 progBarProgressIndicator.Value = m_iProgValue;
+                rtbStatus.Update();
             }
         }
 

@@ -567,10 +567,14 @@ namespace VisualStudio2010CVeOnDemand {
         {
             emailTimeout.Enabled = false;
             btnTestShortForm.Enabled = true;
+            // The send is over: closing the panel from here on must not cancel it again (Mono's
+            // SendAsyncCancel throws when no send is in progress).
+            initCompleted = false;
             // A reply of Yes closes the dialog with OK and No with Cancel; either way the dialog
             // closes after a successful send.
             if ((e.Error == null) && (!e.Cancelled))
             {
+                IndicatorPanel.Close();
                 DialogResult showDR = MessageBox.Show("Test Email sent to your email address and may take several minutes to arrive depending on server configuration. Did you receive it?", "Sent Email", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                 if (showDR == DialogResult.Yes) {
                     this.DialogResult = DialogResult.OK;

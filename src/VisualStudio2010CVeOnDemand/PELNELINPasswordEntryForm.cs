@@ -181,7 +181,7 @@ namespace VisualStudio2010CVeOnDemand
 				int foundIndex = strSourceString.IndexOf(searchString);
 				int headerLengthFull = searchString.Length;
 				// if you are not the last header.
-				if (foundIndex + headerLengthFull < strSourceString.Length - 1)
+				if (foundIndex + headerLengthFull < strSourceString.Length)
 				{
 					int foundBracketIndex = strSourceString.IndexOf('[', foundIndex + headerLengthFull, strSourceString.Length - (foundIndex + headerLengthFull));
 					int foundCloseBracketIndex = strSourceString.IndexOf(']', foundIndex + headerLengthFull, strSourceString.Length - (foundIndex + headerLengthFull));
@@ -253,6 +253,7 @@ namespace VisualStudio2010CVeOnDemand
 			// start by split off the checksum and checking to make sure the data is intact
 			if (strDecrypted.Length < 8)
 			{
+				m_strErrorMessage = "Pass Code checksum error";
 				this.DialogResult = DialogResult.No;
 				return;
 			}
@@ -262,6 +263,7 @@ namespace VisualStudio2010CVeOnDemand
 			bool isSumGood = UInt32.TryParse(strChecksum, NumberStyles.HexNumber, null, out intChecksum);
 			if (!isSumGood)
 			{
+				m_strErrorMessage = "Pass Code checksum error";
 				this.DialogResult = DialogResult.No;
 				return;
 			}
@@ -274,6 +276,7 @@ namespace VisualStudio2010CVeOnDemand
 
 			if (checksumCompute != intChecksum)
 			{
+				m_strErrorMessage = "Pass Code checksum error";
 				this.DialogResult = DialogResult.No;
 				return;
 			}

@@ -296,6 +296,7 @@ namespace VisualStudio2010CVeOnDemand
                 // altered before decryption.
                 StreamReader streamReader = new StreamReader(strFile, Encoding.ASCII);
                 m_strReportEncryptedString = streamReader.ReadToEnd();
+                streamReader.Close();
                 strCombinedDataString = EncrpytionFilter.Decrypt(m_strReportEncryptedString, m_strReportDatacypherKey);
 
                 // parse out user data

@@ -211,18 +211,15 @@ namespace VisualStudio2010CVeOnDemand
         }
 
         /// <summary>
-        /// The newest file of each device ID in strDirectory (the ID is the seventh '_' field from
-        /// the end of a report name), newest first.
+        /// The files in strDirectory matching the patterns (the stored data files of every device),
+        /// newest first.
         /// </summary>
         public static bool GetListMostRecentEncryptedFilesFromDeviceID(string strDirectory, List<string> lstPatterns, ref List<FileInfo> lstFiles)
         {
             try
             {
                 DirectoryInfo dInfo = new DirectoryInfo(strDirectory);
-                lstFiles = lstPatterns.SelectMany(p => dInfo.GetFiles(p))
-                    .GroupBy(f => { string[] s = Path.GetFileNameWithoutExtension(f.Name).Split('_'); return (s.Length >= 7) ? s[s.Length - 7] : f.Name; })
-                    .Select(g => g.OrderByDescending(f => f.LastWriteTime).First())
-                    .OrderByDescending(f => f.LastWriteTime).ToList();
+                lstFiles = lstPatterns.SelectMany(p => dInfo.GetFiles(p)).OrderByDescending(f => f.LastWriteTime).ToList();
             }
             catch (Exception e)
             {
@@ -233,8 +230,8 @@ namespace VisualStudio2010CVeOnDemand
         }
 
         /// <summary>
-        /// The newest file of each pattern in each folder under strRootDirectory (all levels when
-        /// bSearchSubDirectories), leaving out folders named strExcludedDirectoryName; newest first.
+        /// The files of the patterns under strRootDirectory (all levels when bSearchSubDirectories),
+        /// leaving out folders named strExcludedDirectoryName; newest first.
         /// </summary>
         public static bool MostRecentFilesInDirectoryTree(string strRootDirectory, List<string> lstPatterns, bool bSearchSubDirectories,
                                                           ref List<FileInfo> lstFiles, string strExcludedDirectoryName)
@@ -244,9 +241,7 @@ namespace VisualStudio2010CVeOnDemand
                 DirectoryInfo dInfo = new DirectoryInfo(strRootDirectory);
                 SearchOption searchOption = bSearchSubDirectories ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly;
                 lstFiles = lstPatterns.SelectMany(p => dInfo.GetFiles(p, searchOption)
-                        .Where(f => !f.DirectoryName.Split('\\', '/').Contains(strExcludedDirectoryName))
-                        .GroupBy(f => f.DirectoryName)
-                        .Select(g => g.OrderByDescending(f => f.LastWriteTime).First()))
+                        .Where(f => !f.DirectoryName.Split('\\', '/').Contains(strExcludedDirectoryName)))
                     .OrderByDescending(f => f.LastWriteTime).ToList();
             }
             catch (Exception e)
