@@ -210,10 +210,10 @@ namespace VisualStudio2010CVeOnDemand
                             }
                         }
 
-                        // When an encrypted stored file is being emailed or processed, the check
-                        // leads straight to sending mail. Otherwise the start-up or report path
-                        // continues.
-                        if ((m_bEmailEncryptedReportFile == false) && (m_bProcessStoredFileOnly == false))
+                        // When a stored encrypted file is being emailed (both flags set, as
+                        // INTERNET_CHECK_POST tests), the check leads straight to sending mail.
+                        // Otherwise the start-up or report path continues.
+                        if ((m_bEmailEncryptedReportFile == false) || (m_bProcessStoredFileOnly == false))
                         {
                             currentOpState = CVeODStates.INTERNET_CHECK_POST;
                             CVeOnDemandTimer.Start();

@@ -1,0 +1,58 @@
+using System;
+using Excel2007Interface;
+using Xunit;
+
+namespace VisualStudio2010CVeOnDemand.Tests
+{
+    /// <summary>
+    /// A help request sent by the program's own mail code over the local route, as the main form sets it up.
+    /// </summary>
+    public class EmailTests
+    {
+        static Excel2007InterfaceClass LocalRoute(int iPort)
+        {
+            Excel2007InterfaceClass xi = new Excel2007InterfaceClass();
+            xi.InitEmailAndReportStructures();
+            xi.localEmailSourceEmailAddress = "operator@plant.example";
+            xi.localEmailSMTPServerHostName = "localhost";
+            xi.localEmailSMTPServerPortNumber = iPort.ToString();
+            xi.localEmailUserName = "operator";
+            xi.localEmailPassword = "secret";
+            xi.localEmailSSL = false;
+            xi.LocalEmailClientType = EmailStatusRetValues.LOCAL_EMAIL;
+            xi.HelpDeskRequestName = "Pat Doe";
+            xi.HelpDeskRequestCompanyName = "Acme";
+            xi.HelpDeskRequestDeviceID = "00A1B2C3D4E5F607";
+            xi.HelpDeskRequestPhoneNumber = "555-0100";
+            xi.HelpDeskRequestEmail = "pat@acme.example";
+            xi.HelpDeskAdditionalInfo = "Counter stuck";
+            return xi;
+        }
+
+        [Fact]
+        public void HelpRequestReachesTheLocalServer()
+        {
+            int iPort = Ui.FreePort();
+            using (Helper server = Helper.MailServer(iPort))
+            {
+                Excel2007InterfaceClass xi = LocalRoute(iPort);
+                Assert.True(xi.SendHelpDeskEmail(), xi.ErrorMessage);
+                Assert.True(Ui.PumpUntil(() => server.Output.Contains("END MESSAGE"), 10000), server.Output);
+                string strMail = server.Output;
+                Assert.Contains("Subject: Help Request: [00A1B2C3D4E5F607]", strMail);
+                Assert.Contains("From: operator@plant.example", strMail);
+                Assert.Contains("To: helpdesk@support.example", strMail);
+                Assert.Contains("Company: = Acme", strMail);
+                Assert.Contains("Additional Information: = Counter stuck", strMail);
+            }
+        }
+
+        [Fact]
+        public void HelpRequestWithNoServerListeningGivesTheSendError()
+        {
+            Excel2007InterfaceClass xi = LocalRoute(Ui.FreePort());
+            Assert.False(xi.SendHelpDeskEmail());
+            Assert.StartsWith("Help Desk EMail SMTPClient Error: ", xi.ErrorMessage);
+        }
+    }
+}

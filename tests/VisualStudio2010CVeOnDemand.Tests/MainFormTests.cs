@@ -1,0 +1,257 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace VisualStudio2010CVeOnDemand.Tests
+{
+    /// <summary>
+    /// The main window's jobs, driven through its state machine against the device stand-in and a local
+    /// mail server. Each test begins behind the sign-on check (the state machine resting in DO_NOTHING).
+    /// </summary>
+    public class MainFormTests : IDisposable
+    {
+        readonly string m_strRoot = Path.Combine(Path.GetTempPath(), "cve-tests-" + Guid.NewGuid().ToString("N"));
+        readonly string m_strWorkDir = AppDomain.CurrentDomain.BaseDirectory;
+
+        public MainFormTests()
+        {
+            Directory.CreateDirectory(m_strRoot);
+            foreach (string strFile in new[] { "ReportDemographicsX.xml", "LocalEmailClientConfigurationX.xml" })
+                File.Delete(Path.Combine(m_strWorkDir, strFile));
+            File.WriteAllText(Path.Combine(m_strWorkDir, "ReportDemographics.xml"), "<CVeODReportDemographics><RootDataPath>" +
+                              m_strRoot + "</RootDataPath><Language>English</Language></CVeODReportDemographics>");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_strRoot, true);
+        }
+
+        void WriteMailConfiguration(int iPort, bool bQueryMode)
+        {
+            File.WriteAllText(Path.Combine(m_strWorkDir, "LocalEmailClientConfiguration.xml"),
+                "<CVeODemandLocalEmailClientConfiguration><LocalEmailAddress>reports@localhost</LocalEmailAddress>" +
+                "<UserPassword>secret</UserPassword><UserName>reports</UserName><ServerName>localhost</ServerName><PortNumber>" +
+                iPort + "</PortNumber><SSL>false</SSL><AllowQueryMode>" + (bQueryMode ? "true" : "false") +
+                "</AllowQueryMode></CVeODemandLocalEmailClientConfiguration>");
+        }
+
+        Timer m_dialogAnswers;
+        string m_strConfirmedReport;
+
+        /// <summary>
+        /// Opens the main window behind the sign-on check (the state machine resting in DO_NOTHING). Its
+        /// dialogs are modal, so a timer answers them from inside their own message loops as a user would.
+        /// </summary>
+        CVeOnDemandMainForm Open()
+        {
+            CVeOnDemandMainForm f = new CVeOnDemandMainForm();
+            Ui.Set(f, "currentOpState", CVeODStates.DO_NOTHING);
+            f.Show();
+            m_dialogAnswers = new Timer();
+            m_dialogAnswers.Interval = 200;
+            m_dialogAnswers.Tick += (s, e) =>
+            {
+                foreach (Form dlg in Application.OpenForms.Cast<Form>().Where(d => d.Visible).ToList())
+                    AnswerDialog(dlg);
+            };
+            m_dialogAnswers.Start();
+            Application.DoEvents();
+            return f;
+        }
+
+        void AnswerDialog(Form dlg)
+        {
+            if (dlg is ReportGenerationForm)
+            {
+                Control<TextBox>(dlg, "tbReportGenerationUserName").Text = "Jane Doe";
+                Control<TextBox>(dlg, "tbReportGenerationCustomerEmail").Text = "customer@localhost";
+                Control<CheckBox>(dlg, "cbReportGeneralQueryReason").Checked = true;
+                Control<Button>(dlg, "btnReportGenerationContinue").PerformClick();
+            }
+            else if (dlg is ReportGenerationAndStoredConfirmationFrm)
+            {
+                m_strConfirmedReport = ((ReportGenerationAndStoredConfirmationFrm)dlg).m_strReportName;
+                Control<Button>(dlg, "btnReportGeneratedContinue").PerformClick();
+            }
+            else if (dlg is StartCycleCountFrm)
+            {
+                Control<TextBox>(dlg, "tbStartCycleCount").Text = "5000";
+                Control<Button>(dlg, "btnStartCycleCountEnter").PerformClick();
+            }
+            else if (dlg is MoldDataLockWarningForm)
+                Control<Button>(dlg, "btnMoldDataLockWarningContinue").PerformClick();
+            else if (dlg.Text == "Email Status")
+                dlg.Close();
+        }
+
+        void Close(CVeOnDemandMainForm f)
+        {
+            m_dialogAnswers.Stop();
+            f.Close();
+            f.Dispose();
+        }
+
+        static T Control<T>(object form, string strName)
+        {
+            return Ui.Get<T>(form, strName);
+        }
+
+        static void ReadDevice(CVeOnDemandMainForm f)
+        {
+            Ui.Call(f, "btnPreferencesConfirm_Click", null, EventArgs.Empty);
+            Ui.Call(f, "btnGetCVeData_Click", null, EventArgs.Empty);
+            Assert.True(Ui.PumpUntil(() => Ui.Get<CVeODStates>(f, "currentOpState") == CVeODStates.DO_NOTHING, 90000), Control<TextBox>(f, "tbSummaryStatus").Text);
+        }
+
+        /// <summary>
+        /// Generates a report; returns the report name the confirmation shows.
+        /// </summary>
+        string GenerateReport(CVeOnDemandMainForm f)
+        {
+            m_strConfirmedReport = null;
+            Ui.Call(f, "btnGenerateReport_Click", null, EventArgs.Empty);
+            Assert.True(Ui.PumpUntil(() => m_strConfirmedReport != null, 120000), Control<TextBox>(f, "tbSummaryStatus").Text);
+            return m_strConfirmedReport;
+        }
+
+        [Fact]
+        public void StartLoadsTheTemplateTextsAndSaveEnablesGetCVeData()
+        {
+            Ui.Run(() =>
+            {
+                CVeOnDemandMainForm f = Open();
+                Assert.Equal("Tool Info", Control<TabPage>(f, "tabMoldData").Text);
+                Assert.Equal(new[] { "English", "Spanish", "German", "Chinese" }, CVeLanguages.GetFlagData.Select(d => d.m_strLanguageName));
+                Assert.False(Control<Button>(f, "btnGetCVeData").Enabled);
+
+                Ui.Call(f, "btnPreferencesConfirm_Click", null, EventArgs.Empty);
+                Assert.True(Control<Button>(f, "btnGetCVeData").Enabled);
+                Assert.Equal(CVeODStates.DO_NOTHING, Ui.Get<CVeODStates>(f, "currentOpState"));
+                Close(f);
+            });
+        }
+
+        [Fact]
+        public void GetCVeDataShowsTheDeviceAndItsMouldData()
+        {
+            using (Helper device = Helper.Device(Path.Combine(m_strRoot, "device.json")))
+            {
+                Ui.Run(() =>
+                {
+                    CVeOnDemandMainForm f = Open();
+                    ReadDevice(f);
+                    Assert.Equal("M0001234", Control<TextBox>(f, "tbDeviceID").Text);
+                    Assert.Equal("87", Control<TextBox>(f, "tbBatteryLevel").Text);
+                    Assert.Equal("T4711", Control<TextBox>(f, "tbMoldID").Text);
+                    Assert.Equal("Acme Plastics", Control<TextBox>(f, "tbCustomer").Text);
+                    Close(f);
+                });
+            }
+        }
+
+        [Fact]
+        public void ABlankDeviceGetsTheStartingCountAndTheEnteredMouldDataWrittenBack()
+        {
+            int iPort = Ui.FreePort();
+            WriteMailConfiguration(iPort, false);
+            string strState = Path.Combine(m_strRoot, "device.json");
+            using (Helper mail = Helper.MailServer(iPort))
+            using (Helper device = Helper.Device(strState, true))
+            {
+                Ui.Run(() =>
+                {
+                    CVeOnDemandMainForm f = Open();
+                    ReadDevice(f);
+                    Control<TextBox>(f, "tbMoldID").Text = "T9000";
+                    Control<TextBox>(f, "tbPartName").Text = "Lid";
+                    Control<TextBox>(f, "tbCustomer").Text = "Beta Moulds";
+                    GenerateReport(f);
+                    ReadDevice(f);
+                    Assert.Equal("T9000", Control<TextBox>(f, "tbMoldID").Text);
+                    Close(f);
+                });
+                Assert.Contains("    5000", File.ReadAllText(strState));
+            }
+        }
+
+        [Fact]
+        public void GenerateReportStoresTheReportItsPdfAndDataFileAndMailsIt()
+        {
+            int iPort = Ui.FreePort();
+            WriteMailConfiguration(iPort, false);
+            using (Helper mail = Helper.MailServer(iPort))
+            using (Helper device = Helper.Device(Path.Combine(m_strRoot, "device.json")))
+            {
+                string strStored = null;
+                Ui.Run(() =>
+                {
+                    CVeOnDemandMainForm f = Open();
+                    ReadDevice(f);
+                    strStored = GenerateReport(f);
+                    Close(f);
+                });
+
+                string strFolder = Path.Combine(m_strRoot, "Acme Plastics", "T4711_Housing Cover_M0001234");
+                string strReport = Directory.GetFiles(strFolder, "*.xls").Single();
+                Assert.Contains(Path.GetFileNameWithoutExtension(strReport), strStored);
+                Assert.Single(Directory.GetFiles(strFolder, "*.pdf"));
+                Assert.Single(Directory.GetFiles(Path.Combine(m_strRoot, "EncryptedDataFiles"), "*.enc"));
+
+                int iBook = 0;
+                string strToolID = null, strTotal = null;
+                Assert.True(ExcelFunctions.OpenWorkBook(strReport, ref iBook), ExcelFunctions.ErrorMessage);
+                ExcelFunctions.ReadSingleCell(iBook, "Settings", "B23", ref strToolID);
+                ExcelFunctions.ReadSingleCell(iBook, "Activity Log", "C22", ref strTotal);
+                Assert.Equal("T4711", strToolID);
+                Assert.Equal("78957", strTotal);
+
+                Assert.True(Ui.PumpUntil(() => mail.Output.Contains("filename=\"" + Path.GetFileName(strReport)), 10000), mail.Output);
+                Assert.Contains("To: customer@localhost", mail.Output);
+            }
+        }
+
+        [Fact]
+        public void QueryModeKeepsOnlyTheDataFile()
+        {
+            int iPort = Ui.FreePort();
+            WriteMailConfiguration(iPort, true);
+            using (Helper mail = Helper.MailServer(iPort))
+            using (Helper device = Helper.Device(Path.Combine(m_strRoot, "device.json")))
+            {
+                Ui.Run(() =>
+                {
+                    CVeOnDemandMainForm f = Open();
+                    Assert.False(Control<CheckBox>(f, "cbXLSPDFFileType").Checked);
+                    ReadDevice(f);
+                    GenerateReport(f);
+                    Close(f);
+                });
+                Assert.Empty(Directory.GetFiles(m_strRoot, "*.xls", SearchOption.AllDirectories));
+                Assert.Single(Directory.GetFiles(Path.Combine(m_strRoot, "EncryptedDataFiles"), "*.enc"));
+            }
+        }
+
+        [Fact]
+        public void LanguageOutputTypeAndFolderAreKeptForTheNextStart()
+        {
+            Ui.Run(() =>
+            {
+                CVeOnDemandMainForm f = Open();
+                Ui.Call(f, "SpanishLanguageFlag_Click", null, EventArgs.Empty);
+                Assert.NotEqual("Tool Info", Control<TabPage>(f, "tabMoldData").Text);
+                Control<CheckBox>(f, "cbXLSPDFFileType").Checked = false;
+                Close(f);
+
+                f = Open();
+                Assert.Equal(CVeLanguages.ToolInfoTabTitle, Control<TabPage>(f, "tabMoldData").Text);
+                Assert.NotEqual("Tool Info", CVeLanguages.ToolInfoTabTitle);
+                Assert.False(Control<CheckBox>(f, "cbXLSPDFFileType").Checked);
+                Assert.Equal(m_strRoot, Control<TextBox>(f, "tbReportFilesPath").Text);
+                Close(f);
+            });
+        }
+    }
+}

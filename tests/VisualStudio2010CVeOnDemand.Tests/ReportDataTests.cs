@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Excel2007Interface;
+using Xunit;
+
+namespace VisualStudio2010CVeOnDemand.Tests
+{
+    /// <summary>
+    /// Report data read from and written to workbooks, the encrypted report file and the expiry decision.
+    /// </summary>
+    public class ReportDataTests
+    {
+        /// <summary>
+        /// Writes a 1.7.0 report from the template as the program lays it out: settings, two activity log
+        /// rows (Calculations!BF1), one custom data column (BF2) and a 3-row session matrix on Data.
+        /// </summary>
+        static string MakeSourceReport(string strDir, string strStartingCycleCount)
+        {
+            string strPath = Path.Combine(strDir, "source.xls");
+            string[,] aryLog = new string[2, 13], aryCustom = new string[11, 1];
+            for (int r = 0; r < 2; r++)
+                for (int c = 0; c < 13; c++)
+                    aryLog[r, c] = "r" + r + "c" + c;
+            string[] aryColumn = { "1/2/2024", "DEV1", "Tool7", "PartA", "Prog1", "Acme", "85", "12", "1000", "500", "1500" };
+            for (int r = 0; r < 11; r++)
+                aryCustom[r, 0] = aryColumn[r];
+            string[] arySettings = { "B23", "Tool7", "B24", "PartA", "B25", "Prog1", "B26", "Acme", "B27", "85", "B28", "12",
+                                     "B29", "1000", "B30", "500", "B31", strStartingCycleCount, "B32", "FW 2.1", "B33", "1.7.0" };
+            int i = -1;
+            Assert.True(ExcelFunctions.InitializeApplicationInstance(), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.OpenWorkBook(ExcelWorkbookTests.TemplateCopy(strDir), ref i), ExcelFunctions.ErrorMessage);
+            for (int k = 0; k < arySettings.Length; k += 2)
+                Assert.True(ExcelFunctions.WriteStringToSingleCell(i, "Settings", arySettings[k + 1], arySettings[k]), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.WriteStringToSingleCell(i, "Calculations", "2", "BF1"), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.WriteStringToSingleCell(i, "Calculations", "1", "BF2"), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.WriteDataArray(i, "Activity Log", aryLog, "A", "M", 22, 2, 13), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.WriteDataArray(i, "Activity Log", aryCustom, "B", "B", 5, 11, 1), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.WriteDataArray(i, "Data", new string[,] { { "DeviceID", "DEV1", "Firmware", "FW 2.1" },
+                            { "1", "2", "3", "4" }, { "5", "6", "7", "8" } }, "A", "D", 1, 3, 4), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.SaveDocuments(i, strPath, Path.ChangeExtension(strPath, ".pdf")), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.CloseWorkBook(i), ExcelFunctions.ErrorMessage);
+            return strPath;
+        }
+
+        /// <summary>
+        /// Runs the action on the UI thread; every message box it shows is recorded by caption and closed.
+        /// </summary>
+        static List<string> ClosingMessageBoxes(Action action)
+        {
+            List<string> lstCaptions = new List<string>();
+            Ui.Run(() =>
+            {
+                using (Timer t = new Timer { Interval = 100 })
+                {
+                    t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { lstCaptions.Add(f.Text); f.Close(); } };
+                    t.Start();
+                    action();
+                }
+            });
+            return lstCaptions;
+        }
+
+        [Fact]
+        public void ReportImportedWrittenToTheTemplateAndImportedAgainKeepsItsData()
+        {
+            string strDir = ExcelWorkbookTests.NewFolder();
+            Report rptOld = new Report(MakeSourceReport(strDir, "1500"));
+            rptOld.IsNewestFile = true;
+            Assert.True(rptOld.ImportAllData(), rptOld.ErrorMessage);
+            Assert.Equal("DEV1", rptOld.DeviceID);
+            Assert.Equal("Tool7_PartA", rptOld.MoldPartNameID);
+
+            Directory.CreateDirectory(Path.Combine(strDir, "DeviceID_DEV1"));
+            Report rptNew = new Report();
+            rptNew.FilePath = Path.Combine(strDir, "DeviceID_DEV1", "FirstReport_DEV1.xls");
+            rptNew.TemplateFilePath = ExcelWorkbookTests.TemplateCopy(Path.Combine(strDir, "DeviceID_DEV1"));
+            rptNew.CopySettingsData = rptOld.CopySettingsData;
+            rptNew.CopyCustomData = rptOld.CopyCustomData;
+            rptNew.CopyActivityLog = rptOld.CopyActivityLog;
+            rptNew.CopySessionData = rptOld.CopySessionData;
+            Assert.True(rptNew.WriteAllData(), rptNew.ErrorMessage);
+            Assert.True(File.Exists(Path.ChangeExtension(rptNew.FilePath, ".pdf")), rptNew.FilePath);
+
+            Report rptRead = new Report(rptNew.FilePath);
+            Assert.True(rptRead.ImportAllData(), rptRead.ErrorMessage);
+            Assert.Equal("DEV1", rptRead.DeviceID);
+            Assert.Equal("Tool7_PartA", rptRead.MoldPartNameID);
+            Assert.Equal("Acme", rptRead.CopySettingsData.CustomerName);
+            Assert.Equal(1500, rptRead.CopySettingsData.StartingCycleCount);
+            Assert.Equal("FW 2.1", rptRead.CopySettingsData.FirmwareVersion);
+            Assert.Equal(2, rptRead.CopyActivityLog.NumRows);
+            Assert.Equal("r1c12", rptRead.CopyActivityLog.NewLogMatrix[1, 12]);
+            string[,] aryRow = null;
+            Assert.True(rptRead.GetMostRecentActivityLogRow(ref aryRow), rptRead.ErrorMessage);
+            Assert.Equal("r0c0", aryRow[0, 0]);
+            Assert.Equal(new List<string> { "DEV1" }, rptRead.CopyCustomData.ListOfDeviceIDs);
+            Directory.Delete(strDir, true);
+        }
+
+        [Fact]
+        public void ReportWhoseStartingCycleCountIsNoIntegerIsNotImported()
+        {
+            string strDir = ExcelWorkbookTests.NewFolder();
+            Report rpt = new Report(MakeSourceReport(strDir, "1,500"));
+            Assert.False(rpt.ImportAllData());
+            Assert.Contains("Starting Cycle Count string [1,500] did not convert to an Int32", rpt.ErrorMessage);
+            Directory.Delete(strDir, true);
+        }
+
+        [Fact]
+        public void EncryptedReportFileGivesBackItsFieldsAndADamagedFileIsRefused()
+        {
+            EncryptedReportData data = new EncryptedReportData();
+            data.m_strDeviceID = "00A1B2C3D4E5F607"; data.m_strCustomerName = "Acme"; data.m_strLanguage = "English";
+            data.m_strToolID = "Tool7"; data.m_strPartName = "PartA"; data.m_strProgramName = "Prog1"; data.m_strLanguageRegion = "United States";
+            data.m_strMonitorVersion = "2.1"; data.m_strGUIVersion = "1.7.0"; data.m_strBatteryLevel = "90"; data.m_strPartRevision = string.Empty;
+            data.m_strReportNotes = "notes"; data.m_strUser = "Pat"; data.m_strCompany = "Acme Inc";
+            data.m_lLastScheduledPMReportCycles = 4000; data.m_lStartingCycleCount = 1500; data.m_lTargetCycleTime = 12; data.m_bQueryReason = true;
+            data.m_lNumDataRows = 2; data.m_lNumDataColumns = 2; data.m_str2DArrSessionData = new string[,] { { "DeviceID", "00A1B2C3D4E5F607" }, { "3", "4" } };
+            data.m_lNumActivityLogRows = 1; data.m_lNumActivityLogColumns = 2; data.m_str2DArrActivityLog = new string[,] { { "1/2/2024 10:00", "PM done" } };
+            data.m_lCustomDataArrayRows = 2; data.m_lCustomDataArrayCols = 1; data.m_str2DCustomDataArray = new string[,] { { "Acme" }, { "Tool7" } };
+            SecureDataFile sdfOut = new SecureDataFile();
+            sdfOut.ReportData = data;
+            Assert.True(sdfOut.MakeEncryptedDataString());
+            string strFile = Path.Combine(Path.GetTempPath(), "cve-unit-" + Guid.NewGuid().ToString("N") + ".enc");
+            Assert.True(StaticUtilityFunctions.WriteEncryptedStringToFile(sdfOut.EncryptedDataString, strFile), StaticUtilityFunctions.ErrorMessage);
+
+            SecureDataFile sdfIn = new SecureDataFile();
+            Assert.True(sdfIn.DecipherEncryptedString(strFile), sdfIn.ErrorMessage);
+            EncryptedReportData back = sdfIn.ReportData;
+            Assert.Equal(new object[] { "00A1B2C3D4E5F607", "Acme", "Tool7", "PartA", "Prog1", "United States", "1.7.0", "N/A", "notes", "Pat", "Acme Inc", 4000L, 1500L, 12L, true, false },
+                         new object[] { back.m_strDeviceID, back.m_strCustomerName, back.m_strToolID, back.m_strPartName, back.m_strProgramName, back.m_strLanguageRegion,
+                                        back.m_strGUIVersion, back.m_strPartRevision, back.m_strReportNotes, back.m_strUser, back.m_strCompany,
+                                        back.m_lLastScheduledPMReportCycles, back.m_lStartingCycleCount, back.m_lTargetCycleTime, back.m_bQueryReason, back.m_bRevisionReason });
+            Assert.Equal(data.m_str2DArrSessionData, back.m_str2DArrSessionData);
+            Assert.Equal(data.m_str2DArrActivityLog, back.m_str2DArrActivityLog);
+            Assert.Equal(data.m_str2DCustomDataArray, back.m_str2DCustomDataArray);
+
+            File.WriteAllText(strFile, sdfOut.EncryptedDataString.Substring(0, sdfOut.EncryptedDataString.Length - 5));
+            bool bRead = true;
+            List<string> lstShown = ClosingMessageBoxes(() => bRead = new SecureDataFile().DecipherEncryptedString(strFile));
+            Assert.False(bRead);
+            Assert.Equal(new List<string> { "Encrypted Data Block Deconstruction Error" }, lstShown);
+            File.Delete(strFile);
+        }
+
+        /// <summary>
+        /// The start-up writes the install date and reads it back (HKLM\SOFTWARE\CVe\ID). Mono fixes the
+        /// registry's place when it is first used, so this runs the program's code in a child process on a
+        /// temporary registry (MONO_REGISTRY_PATH); the sign-on key is not made.
+        /// </summary>
+        [Fact]
+        public void InstallDateWrittenToTheRegistryIsReadBackAsToday()
+        {
+            string strRegistry = ExcelWorkbookTests.NewFolder(), strScript = Path.Combine(strRegistry, "install-date.csx");
+            File.WriteAllText(strScript, "var x = new Excel2007Interface.Excel2007InterfaceClass(); string d = \"\";\n" +
+                "System.Console.WriteLine(x.SetRegistryKeyInstallationDate()); System.Console.WriteLine(x.DoesInstallationDateTimeKeyExist(ref d)); System.Console.WriteLine(d);\n");
+            ProcessStartInfo psi = new ProcessStartInfo("csharp", "-r:\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VisualStudio2010CVeOnDemand.exe") + "\" \"" + strScript + "\"");
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(strRegistry, "registry");
+            psi.EnvironmentVariables.Remove("LD_PRELOAD");
+            string[] aryLines;
+            using (Process p = Process.Start(psi))
+            {
+                aryLines = p.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                p.WaitForExit();
+            }
+            string strToday = DateTime.Now.GetDateTimeFormats('d', CultureInfo.CreateSpecificCulture("en"))[0];
+            Assert.Equal(new[] { "DATETIME_KEY_EXISTS", "DATETIME_KEY_EXISTS", strToday }, aryLines);
+            Assert.True(Directory.Exists(Path.Combine(strRegistry, "registry/LocalMachine/software/cve/id")));
+            Assert.False(Directory.Exists(Path.Combine(strRegistry, "registry/LocalMachine/software/cve/passwordissued")));
+            Directory.Delete(strRegistry, true);
+        }
+
+        /// <summary>
+        /// The start-up closes the program when GetDateDifferenceInDays(install date, today) gives 365 or more.
+        /// </summary>
+        [Fact]
+        public void DaysSinceInstallReachTheYearLimitAndBadDatesAreRefused()
+        {
+            CultureInfo ci = CultureInfo.CreateSpecificCulture("en");
+            string strToday = DateTime.Now.GetDateTimeFormats('d', ci)[0];
+            Excel2007InterfaceClass xi = new Excel2007InterfaceClass();
+            int iDays = -1;
+            Assert.True(xi.GetDateDifferenceInDays(DateTime.Now.AddDays(-365).GetDateTimeFormats('d', ci)[0], strToday, ref iDays), xi.ErrorMessage);
+            Assert.Equal(365, iDays);
+            Assert.True(xi.GetDateDifferenceInDays(DateTime.Now.AddDays(-364).GetDateTimeFormats('d', ci)[0], strToday, ref iDays), xi.ErrorMessage);
+            Assert.Equal(364, iDays);
+
+            Assert.False(xi.GetDateDifferenceInDays(strToday, DateTime.Now.AddDays(-1).GetDateTimeFormats('d', ci)[0], ref iDays));
+            Assert.Equal("Negative timespan error - date 2 was less than date 1", xi.ErrorMessage);
+            Assert.False(xi.GetDateDifferenceInDays("1/1/" + (DateTime.Now.Year + 1), strToday, ref iDays));
+            Assert.Equal(0, iDays);
+            Assert.False(xi.GetDateDifferenceInDays("2020-01-01", strToday, ref iDays));
+        }
+    }
+}
