@@ -235,6 +235,23 @@ namespace VisualStudio2010CVeOnDemand.Tests
         }
 
         [Fact]
+        public void ReportDetailsWithoutAUserNameCannotContinue()
+        {
+            Ui.Run(() =>
+            {
+                ReportGenerationForm dlg = new ReportGenerationForm();
+                dlg.Show();
+                Control<TextBox>(dlg, "tbReportGenerationCompanyName").Text = "Acme";
+                Control<CheckBox>(dlg, "cbReportGeneralQueryReason").Checked = true;
+                Control<TextBox>(dlg, "tbReportGenerationUserName").Text = " ";
+                Assert.False(Control<Button>(dlg, "btnReportGenerationContinue").Enabled);
+                Control<TextBox>(dlg, "tbReportGenerationUserName").Text = "Jane Doe";
+                Assert.True(Control<Button>(dlg, "btnReportGenerationContinue").Enabled);
+                dlg.Close();
+            });
+        }
+
+        [Fact]
         public void LanguageOutputTypeAndFolderAreKeptForTheNextStart()
         {
             Ui.Run(() =>
