@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Net.Mail;
 using System.Drawing;
 using System.Security.Principal;
-using static VisualStudio2010CVeOnDemand.StaticUtilityFunctions;
 
 namespace VisualStudio2010CVeOnDemand
 {
@@ -2308,7 +2307,7 @@ namespace VisualStudio2010CVeOnDemand
                      
                         // If filtering fails, this step is skipped. MoldID and RawMoldID keep
                         // their previous values.
-                        if (FilterIllegalPathCharacters(ref tempToolID) == false)
+                        if (StaticUtilityFunctions.FilterIllegalPathCharacters(ref tempToolID) == false)
                         {
                             MessageBox.Show("Error filtering invalid path characters from ToolID: " + tempToolID, "Filter Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             prevOpState = currentOpState;
@@ -2411,7 +2410,7 @@ namespace VisualStudio2010CVeOnDemand
                         dbFile.AddMessage("Writing Part Name: " + new string(CVeDeviceInfo.PartName).Trim());
                         string tempPartName = new string(CVeDeviceInfo.PartName).Trim();
 
-                        if (FilterIllegalPathCharacters(ref tempPartName) == false)
+                        if (StaticUtilityFunctions.FilterIllegalPathCharacters(ref tempPartName) == false)
                         {
                             MessageBox.Show("Error filtering invalid path characters from Part name: " + tempPartName, "Filter Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             prevOpState = currentOpState;
@@ -2428,7 +2427,7 @@ namespace VisualStudio2010CVeOnDemand
 
                         string tempCustomerName = new string(CVeDeviceInfo.CustomerName).Trim();
 
-                        if (FilterIllegalPathCharacters(ref tempCustomerName) == false)
+                        if (StaticUtilityFunctions.FilterIllegalPathCharacters(ref tempCustomerName) == false)
                         {
                             MessageBox.Show("Error filtering invalid path characters from customer name: " + tempCustomerName, "Filter Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             prevOpState = currentOpState;

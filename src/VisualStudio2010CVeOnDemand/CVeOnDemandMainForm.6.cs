@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using Excel2007Interface;
-using static VisualStudio2010CVeOnDemand.StaticUtilityFunctions;
 
 namespace VisualStudio2010CVeOnDemand
 {
@@ -737,7 +736,7 @@ namespace VisualStudio2010CVeOnDemand
             // display. If filtering leaves nothing, "DefaultToolID" is used so the file name still
             // has the segment.
             strFilteredFeedback = encReportData.m_strToolID;
-            if (FilterIllegalPathCharacters(ref strFilteredFeedback) == false)
+            if (StaticUtilityFunctions.FilterIllegalPathCharacters(ref strFilteredFeedback) == false)
             {
                 MessageBox.Show("Error filtering invalid path characters from ToolID: " + strFilteredFeedback,
                     "Filter Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -849,7 +848,7 @@ namespace VisualStudio2010CVeOnDemand
                 // the raw value kept for display, and "DefaultPartName" used if the result is
                 // empty.
                 strFilteredFeedback = encReportData.m_strPartName;
-                if (FilterIllegalPathCharacters(ref strFilteredFeedback) == false)
+                if (StaticUtilityFunctions.FilterIllegalPathCharacters(ref strFilteredFeedback) == false)
                 {
                     MessageBox.Show("Error filtering invalid path characters from Part name: " + strFilteredFeedback,
                         "Filter Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -867,7 +866,7 @@ namespace VisualStudio2010CVeOnDemand
                 // After this block, strFilteredFeedback holds the filtered customer name, which
                 // the file name below starts with.
                 strFilteredFeedback = encReportData.m_strCustomerName;
-                if (FilterIllegalPathCharacters(ref strFilteredFeedback) == false)
+                if (StaticUtilityFunctions.FilterIllegalPathCharacters(ref strFilteredFeedback) == false)
                 {
                     MessageBox.Show("Error filtering invalid path characters from customer name: " + strFilteredFeedback,
                         "Filter Error", MessageBoxButtons.OK, MessageBoxIcon.Error);

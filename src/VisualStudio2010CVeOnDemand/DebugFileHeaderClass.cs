@@ -8,14 +8,62 @@ namespace VisualStudio2010CVeOnDemand
     /// </summary>
     class DebugFileHeaderClass
     {
-        public string DateInfo { get; set; } = string.Empty;
-        public string DeviceID { get; set; } = string.Empty;
-        public string BatteryLevel { get; set; } = string.Empty;
-        public string OSVersion { get; set; } = string.Empty;
-        public string ExcelVersion { get; set; } = string.Empty;
-        public string CVeMonitorFirmwareVer { get; set; } = string.Empty;
-        public string CVeGUIVer { get; set; } = string.Empty;
-        public string Customer { get; set; } = string.Empty;
+        private string m_strDateInfo = string.Empty;
+        private string m_strDeviceID = string.Empty;
+        private string m_strBatteryLevel = string.Empty;
+        private string m_strOSVersion = string.Empty;
+        private string m_strExcelVersion = string.Empty;
+        private string m_strCVeMonitorFirmwareVer = string.Empty;
+        private string m_strCVeGUIVer = string.Empty;
+        private string m_strCustomer = string.Empty;
+
+        public string DateInfo
+        {
+            get { return m_strDateInfo; }
+            set { m_strDateInfo = value; }
+        }//end DateInfo
+
+        public string DeviceID
+        {
+            get { return m_strDeviceID; }
+            set { m_strDeviceID = value; }
+        }//end DeviceID
+
+        public string BatteryLevel
+        {
+            get { return m_strBatteryLevel; }
+            set { m_strBatteryLevel = value; }
+        }//end BatteryLevel
+
+        public string OSVersion
+        {
+            get { return m_strOSVersion; }
+            set { m_strOSVersion = value; }
+        }//end OSVersion
+
+        public string ExcelVersion
+        {
+            get { return m_strExcelVersion; }
+            set { m_strExcelVersion = value; }
+        }//end ExcelVersion
+
+        public string CVeMonitorFirmwareVer
+        {
+            get { return m_strCVeMonitorFirmwareVer; }
+            set { m_strCVeMonitorFirmwareVer = value; }
+        }//end CVeMonitorFirmwareVer
+
+        public string CVeGUIVer
+        {
+            get { return m_strCVeGUIVer; }
+            set { m_strCVeGUIVer = value; }
+        }//end CVeGUIVer
+
+        public string Customer
+        {
+            get { return m_strCustomer; }
+            set { m_strCustomer = value; }
+        }//end Customer
 
         public string GetHeaderAsString()
         {

@@ -12,7 +12,6 @@ using System.Windows.Forms;
 
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
-using static VisualStudio2010CVeOnDemand.CVeLanguages;
 
 namespace VisualStudio2010CVeOnDemand
 {
@@ -959,7 +958,7 @@ namespace VisualStudio2010CVeOnDemand
         /// <param name="iWorkBookIndex">Index into Excel Wb</param>
         /// <param name="lstFlags">List of Flag Data struct elements populated returned by this function - passed in argument</param>
         /// <returns>true on success, false on failure</returns>
-        public static bool RetrieveFlagJPEGImages(int iWorkBookIndex, ref List<FlagData> lstFlags)
+        public static bool RetrieveFlagJPEGImages(int iWorkBookIndex, ref List<CVeLanguages.FlagData> lstFlags)
         {
             try
             {

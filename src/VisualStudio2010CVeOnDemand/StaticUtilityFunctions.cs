@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Text;
 using Excel2007Interface;
 
@@ -27,7 +26,13 @@ namespace VisualStudio2010CVeOnDemand
         {
             try
             {
-                string strDigits = new string(strVersion.Where(char.IsDigit).ToArray());
+                StringBuilder sbDigits = new StringBuilder();
+                foreach (char c in strVersion)
+                {
+                    if (char.IsDigit(c))
+                        sbDigits.Append(c);
+                }
+                string strDigits = sbDigits.ToString();
                 if (!Int32.TryParse(strDigits, out iVersion))
                 {
                     m_strErrorMessage = "ConvertVersionStringToInt Error: Version string [" + strVersion + "] holds no version number";
@@ -117,7 +122,7 @@ namespace VisualStudio2010CVeOnDemand
         {
             try
             {
-                foreach (char c in Path.GetInvalidFileNameChars().Concat("\\/:*?\"<>|"))
+                foreach (char c in new string(Path.GetInvalidFileNameChars()) + "\\/:*?\"<>|")
                 {
                     strPathSegment = strPathSegment.Replace(c.ToString(), string.Empty);
                 }
@@ -200,7 +205,18 @@ namespace VisualStudio2010CVeOnDemand
         {
             try
             {
-                fInfos = fInfos.OrderByDescending(f => f.LastWriteTime).ToArray();
+                // Insertion sort: files of the same time keep their order.
+                for (int i = 1; i < fInfos.Length; i++)
+                {
+                    FileInfo fInfo = fInfos[i];
+                    int j = i - 1;
+                    while (j >= 0 && DateTime.Compare(fInfos[j].LastWriteTime, fInfo.LastWriteTime) < 0)
+                    {
+                        fInfos[j + 1] = fInfos[j];
+                        j--;
+                    }
+                    fInfos[j + 1] = fInfo;
+                }
             }
             catch (Exception e)
             {
@@ -219,7 +235,13 @@ namespace VisualStudio2010CVeOnDemand
             try
             {
                 DirectoryInfo dInfo = new DirectoryInfo(strDirectory);
-                lstFiles = lstPatterns.SelectMany(p => dInfo.GetFiles(p)).OrderByDescending(f => f.LastWriteTime).ToList();
+                List<FileInfo> lstFound = new List<FileInfo>();
+                foreach (string strPattern in lstPatterns)
+                    lstFound.AddRange(dInfo.GetFiles(strPattern));
+                FileInfo[] fInfos = lstFound.ToArray();
+                if (!SortFilesMostRecentFirst(ref fInfos))
+                    return false;
+                lstFiles = new List<FileInfo>(fInfos);
             }
             catch (Exception e)
             {
@@ -240,9 +262,19 @@ namespace VisualStudio2010CVeOnDemand
             {
                 DirectoryInfo dInfo = new DirectoryInfo(strRootDirectory);
                 SearchOption searchOption = bSearchSubDirectories ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly;
-                lstFiles = lstPatterns.SelectMany(p => dInfo.GetFiles(p, searchOption)
-                        .Where(f => !f.DirectoryName.Split('\\', '/').Contains(strExcludedDirectoryName)))
-                    .OrderByDescending(f => f.LastWriteTime).ToList();
+                List<FileInfo> lstFound = new List<FileInfo>();
+                foreach (string strPattern in lstPatterns)
+                {
+                    foreach (FileInfo fInfo in dInfo.GetFiles(strPattern, searchOption))
+                    {
+                        if (Array.IndexOf(fInfo.DirectoryName.Split('\\', '/'), strExcludedDirectoryName) < 0)
+                            lstFound.Add(fInfo);
+                    }
+                }
+                FileInfo[] fInfos = lstFound.ToArray();
+                if (!SortFilesMostRecentFirst(ref fInfos))
+                    return false;
+                lstFiles = new List<FileInfo>(fInfos);
             }
             catch (Exception e)
             {
@@ -261,9 +293,13 @@ namespace VisualStudio2010CVeOnDemand
             try
             {
                 FileInfo fInfo = new FileInfo(strFilePath);
-                if (lstAllowedExtensions.Contains(fInfo.Extension, StringComparer.OrdinalIgnoreCase))
+                foreach (string strAllowedExtension in lstAllowedExtensions)
                 {
-                    fInfo.MoveTo(Path.ChangeExtension(fInfo.FullName, strNewExtension));
+                    if (string.Compare(strAllowedExtension, fInfo.Extension, StringComparison.OrdinalIgnoreCase) == 0)
+                    {
+                        fInfo.MoveTo(Path.ChangeExtension(fInfo.FullName, strNewExtension));
+                        break;
+                    }
                 }
             }
             catch (Exception e)

@@ -9,4 +9,3 @@ mkdir -p "$OUT"
 cc -shared -fPIC -O2 -o "$OUT/libptyserial.so" "$SRC/ptyserial.c" -ldl
 cc -shared -fPIC -O2 -o "$OUT/libshlwapi.so" "$SRC/shlwapi.c"
 cc -shared -fPIC -O2 -o "$OUT/libKernel32.so" "$SRC/kernel32.c"
-cc -shared -fPIC -O2 -o "$OUT/libshell32.so" "$SRC/shell32.c"

@@ -148,7 +148,14 @@ namespace VisualStudio2010CVeOnDemand.Tests
 
         public void Dispose()
         {
-            try { m_process.Kill(); m_process.WaitForExit(5000); } catch (InvalidOperationException) { }
+            // SIGTERM lets the device stand-in remove its port link before it ends.
+            try
+            {
+                Process.Start("kill", m_process.Id.ToString()).WaitForExit();
+                if (!m_process.WaitForExit(5000))
+                    m_process.Kill();
+            }
+            catch (InvalidOperationException) { }
         }
     }
 }
