@@ -245,6 +245,7 @@ public partial class CVeOnDemandMainForm : Form
                     
                     this.btnLocalEmailClientConfigure.Enabled = true; //we want user to be able to change settings again
                 }
+                EmailAlertForm.Dispose();
             }
 
             // The order of steps matters. The states are set and the old worksheets are cleaned up
@@ -920,6 +921,7 @@ public partial class CVeOnDemandMainForm : Form
                  }
 
                  this.excelInterface.MUnitPELNELINBackupEnable = LocalEmailClientConfigForm.m_bMUnitPELNELINBackupEnable;
+                 LocalEmailClientConfigForm.Dispose();
 
                  // The email settings and the report preferences are saved on every OK, even when
                  // the user info is incomplete.
@@ -938,6 +940,7 @@ public partial class CVeOnDemandMainForm : Form
              }
              else
              {
+                 LocalEmailClientConfigForm.Dispose();
                  return false;
              }
              return true;
