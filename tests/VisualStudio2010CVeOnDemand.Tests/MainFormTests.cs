@@ -40,6 +40,7 @@ namespace VisualStudio2010CVeOnDemand.Tests
 
         Timer m_dialogAnswers;
         string m_strConfirmedReport;
+        string m_strCabinetEmail;
 
         /// <summary>
         /// Opens the main window behind the sign-on check (the state machine resting in DO_NOTHING). Its
@@ -85,6 +86,13 @@ namespace VisualStudio2010CVeOnDemand.Tests
                 Control<Button>(dlg, "btnMoldDataLockWarningContinue").PerformClick();
             else if (dlg.Text == "Email Status")
                 dlg.Close();
+            else if (dlg is FileCabinetGUI && m_strCabinetEmail == null)
+                Control<Button>(dlg, "btnFileCabinetViewPrint").PerformClick();
+            else if (dlg is FileCabinetGUI)
+            {
+                Control<TextBox>(dlg, "tbFileCabinetEmailAddress").Text = m_strCabinetEmail;
+                Control<Button>(dlg, "btnFileCabinetEmail").PerformClick();
+            }
         }
 
         void Close(CVeOnDemandMainForm f)
@@ -211,6 +219,57 @@ namespace VisualStudio2010CVeOnDemand.Tests
                 Assert.True(Ui.PumpUntil(() => mail.Output.Contains("filename=\"" + Path.GetFileName(strReport)), 10000), mail.Output);
                 Assert.Contains("To: customer@localhost", mail.Output);
             }
+        }
+
+        /// <summary>
+        /// Generates a report, then opens the Reports tab, which fills its lists newest first, and picks the
+        /// newest file of one of them as a user's selection does; pumps until the condition holds.
+        /// </summary>
+        void PickStoredFile(string strIgnoreFlag, string strHandler, Func<Helper, CVeOnDemandMainForm, bool> condition)
+        {
+            int iPort = Ui.FreePort();
+            WriteMailConfiguration(iPort, false);
+            using (Helper mail = Helper.MailServer(iPort))
+            using (Helper device = Helper.Device(Path.Combine(m_strRoot, "device.json")))
+            {
+                Ui.Run(() =>
+                {
+                    CVeOnDemandMainForm f = Open();
+                    ReadDevice(f);
+                    GenerateReport(f);
+                    Control<TabControl>(f, "tabCVeOnDemand").SelectTab(4);
+                    Ui.Set(f, strIgnoreFlag, false);
+                    Ui.Call(f, strHandler, null, EventArgs.Empty);
+                    Assert.True(Ui.PumpUntil(() => condition(mail, f), 60000), mail.Output);
+                    Close(f);
+                });
+            }
+        }
+
+        [Fact]
+        public void CreateReportFromAStoredDataFileStoresANewReport()
+        {
+            string strFolder = Path.Combine(m_strRoot, "Acme Plastics", "T4711_Housing Cover_M0001234");
+            PickStoredFile("m_bIgnoreEncryptedReportIndexSelectEvent", "cmbEncryptedReportSelect_SelectedIndexChanged",
+                           (mail, f) => Directory.GetFiles(strFolder, "*.xls").Length == 2);
+
+            string strReport = Directory.GetFiles(strFolder, "*.xls").OrderBy(File.GetLastWriteTime).Last();
+            int iBook = 0;
+            string strToolID = null, strCustomer = null;
+            Assert.True(ExcelFunctions.OpenWorkBook(strReport, ref iBook), ExcelFunctions.ErrorMessage);
+            ExcelFunctions.ReadSingleCell(iBook, "Settings", "B23", ref strToolID);
+            ExcelFunctions.ReadSingleCell(iBook, "Settings", "B26", ref strCustomer);
+            Assert.Equal("T4711", strToolID);
+            Assert.Equal("Acme Plastics", strCustomer);
+        }
+
+        [Fact]
+        public void EmailReportSendsTheStoredReport()
+        {
+            m_strCabinetEmail = "archive@localhost";
+            PickStoredFile("m_bIgnoreExcelReportIndexSelectEvent", "cmbSelectExcelReportFile_SelectedIndexChanged",
+                           (mail, f) => mail.Output.Split(new[] { "END MESSAGE" }, StringSplitOptions.None).Any(m => m.Contains("To: archive@localhost") &&
+                               m.Contains("filename=\"" + Control<ComboBox>(f, "cmbSelectExcelReportFile").Text)));
         }
 
         [Fact]
