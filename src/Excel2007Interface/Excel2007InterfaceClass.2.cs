@@ -194,6 +194,12 @@ namespace Excel2007Interface
 
                 return RegistryAccessReturnValues.REGISTRY_ACCESS_ERROR;
             }
+            finally
+            {
+                if (PWDKey != null) { PWDKey.Close(); }
+                if (CVeKey != null) { CVeKey.Close(); }
+                if (HKLMSoftwareKey != null) { HKLMSoftwareKey.Close(); }
+            }
 
 
             // Reached both when the keys already existed and when they were just created.
@@ -326,6 +332,10 @@ namespace Excel2007Interface
 
                 m_stlogFileMessages.Add(m_strErrorMessage);
                 return ExcelVersionValues.NOT_INSTALLED;
+            }
+            finally
+            {
+                if (excelVerKeyCUR_VER != null) { excelVerKeyCUR_VER.Close(); }
             }
         }
 
@@ -611,6 +621,8 @@ namespace Excel2007Interface
             }
             catch (Exception ex)
             {
+                releaseObject(settingsWS);
+
                 m_strErrorMessage = "Writing MoldID to report Error: " + ex.Message;
 
                 m_stlogFileMessages.Add(m_strErrorMessage);
@@ -666,6 +678,8 @@ namespace Excel2007Interface
             }
             catch (Exception ex)
             {
+                releaseObject(settingsWS);
+
                 m_strErrorMessage = "Writing Language to report Error: " + ex.Message;
 
                 m_stlogFileMessages.Add(m_strErrorMessage);
@@ -718,6 +732,8 @@ namespace Excel2007Interface
             }
             catch (Exception ex)
             {
+                releaseObject(settingsWS);
+
                 m_strErrorMessage = "Writing Language to report Error: " + ex.Message;
 
                 m_stlogFileMessages.Add(m_strErrorMessage);
@@ -770,6 +786,8 @@ namespace Excel2007Interface
             }
             catch (Exception ex)
             {
+                releaseObject(settingsWS);
+
                 m_strErrorMessage = "WritePartNameToReport Error: " + ex.Message;
 
                 m_stlogFileMessages.Add(m_strErrorMessage);
@@ -851,6 +869,8 @@ namespace Excel2007Interface
             }
             catch (Exception ex)
             {
+                releaseObject(settingsWS);
+
                 m_strErrorMessage = "WriteTargetActivityToReport Error: " + ex.Message;
 
                 m_stlogFileMessages.Add(m_strErrorMessage);
@@ -872,6 +892,9 @@ namespace Excel2007Interface
             }
                                    
             targetRange.Locked = true;
+
+            releaseObject(targetRange);
+            releaseObject(settingsWS);
 
             return true;
         }
@@ -906,6 +929,8 @@ namespace Excel2007Interface
             }
             catch (Exception ex)
             {
+                releaseObject(settingsWS);
+
                 m_strErrorMessage = ex.Message;
 
                 return false;
@@ -959,6 +984,8 @@ namespace Excel2007Interface
             }
             catch (Exception ex)
             {
+                releaseObject(settingsWS);
+
                 m_strErrorMessage = ex.Message;
 
                 return false;
@@ -1012,6 +1039,8 @@ namespace Excel2007Interface
             }
             catch (Exception ex)
             {
+                releaseObject(settingsWS);
+
                 m_strErrorMessage = ex.Message;
 
                 return false;

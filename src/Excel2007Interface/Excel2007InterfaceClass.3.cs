@@ -23,6 +23,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -57,23 +58,24 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
             Rng.Value2 = m_strGUIVersion;
             Rng.Locked = true;
+            releaseObject(Rng);
 
             // This check runs after B33 has already been written, so a null firmware version
             // returns false with the GUI version already in the sheet.
-            if (m_strCVeFirmwareVersion == null) { m_strErrorMessage = "Error - Firmware Version"; return false; }
+            if (m_strCVeFirmwareVersion == null) { releaseObject(WS); m_strErrorMessage = "Error - Firmware Version"; return false; }
             try
             {
-                // Rng is reassigned here without releasing the B33 range, so only the B32 range is
-                // released at the end.
                 Rng = WS.get_Range("B32", "B32");
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -102,6 +104,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -193,6 +196,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -222,6 +226,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -252,6 +257,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -281,6 +287,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -317,6 +324,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -347,6 +355,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -407,6 +416,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -431,6 +441,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -455,6 +466,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -479,6 +491,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(WS);
                 m_strErrorMessage = e.Message;
                 return false;
             }
@@ -552,6 +565,9 @@ namespace Excel2007Interface
                 }
                 catch (Exception e)
                 {
+                    if (Rng != null) { releaseObject(Rng); }
+                    if (WS != null) { releaseObject(WS); }
+                    releaseObject(WB);
                     m_strErrorMessage = "Report File [" + strFilePath + "] Workbook Closure Error: " + e.Message;
                     return false;
                 }//end try

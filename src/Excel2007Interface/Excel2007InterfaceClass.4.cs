@@ -123,8 +123,14 @@ namespace Excel2007Interface
 				}
 			}
 			
-			// The last log row supplies the summary column; numRows of zero makes this index -1
-			// and throws, since nothing above rejects an empty log.
+			// The last log row supplies the summary column. An empty log has none, so no custom
+			// data is returned and AddCustomData builds the column from the current settings.
+			if (numRows == 0)
+			{
+				customDataMatrix = null;
+				numCustomColumns = 0;
+				return UpdateLogInfoRetValues.NO_ERROR;
+			}
 			string startDateTime = oldLogMatrix[numRows - 1, 0];
 			// Set info up to last progressive mode line entered
 			customDataMatrix = new string[11, 1];
@@ -237,7 +243,7 @@ namespace Excel2007Interface
                 
                 // The year part may carry a time after a blank, so only its first word is taken as
                 // the year.
-                if (yearTimeSplit.Length >= 2)
+                if (yearTimeSplit.Length >= 1)
                 {
                     try
                     {

@@ -164,7 +164,7 @@ namespace Excel2007Interface
                                 customDataMatrix[i - 5, j] = r[j];
                             }
                         }
-                        for (int i = 12; i < 15; i++)
+                        for (int i = 13; i <= 15; i++)
                         {
                             for (int j = 0; j < numCustomColumns; j++)
                             {
@@ -447,13 +447,13 @@ namespace Excel2007Interface
                 if (fInfo.Extension == ".xlsx")
                 {
                     //Get the old data
-                    GetOldArrayLogMatrix(ref logdataMatrix, ref customdataMatrix, ref numRows, ref numCustomColumns, ref eSht, ref eBk);
+                    retValue = GetOldArrayLogMatrix(ref logdataMatrix, ref customdataMatrix, ref numRows, ref numCustomColumns, ref eSht, ref eBk);
 
                     bRevOrderFlag = true;
                 }
                 else
                 {
-                    GetNewArrayMatrices(ref logdataMatrix, ref customdataMatrix, ref numRows, ref numCustomColumns, ref eSht, ref eBk);
+                    retValue = GetNewArrayMatrices(ref logdataMatrix, ref customdataMatrix, ref numRows, ref numCustomColumns, ref eSht, ref eBk);
                 }
                 //exit and close workbook
                 if (!CloseReportWorkbook(ref eBk, ref eSht, ref eRng, m_strNewestFileName))

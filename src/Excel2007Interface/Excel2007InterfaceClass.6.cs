@@ -122,8 +122,8 @@ namespace Excel2007Interface
                     // Warns when less than 5% of the interval remains or when any overdue amount
                     // exists. Example: interval 10000 and 9600 cycles since the last check leaves
                     // 400 cycles, which is 4%, so the warning fires; 9000 cycles leaves 10% and
-                    // stays quiet. Here a value of exactly 0% also warns, unlike the initial-PM
-                    // branch below, which needs more than 0%.
+                    // stays quiet. A value of exactly 0% also warns, as in the initial-PM branch
+                    // below.
                     if ((fPercentValue2 < 5.0 && fPercentValue2 >= 0.0)
                         || fPercentValue > 0.0)
                     {
@@ -181,8 +181,7 @@ namespace Excel2007Interface
                         cycles_since_last_check = (long)m_MaintenanceRequirement - CurrentCycles;
                         // Example: requirement 20000 and 19500 current cycles leaves 500 cycles,
                         // which is 2.5 percent, so the warning fires. When the current cycles
-                        // equal the requirement this gives 0, which the strict test below does not
-                        // count.
+                        // equal the requirement this gives 0, which also warns.
                         fPercentValue2 = (double)cycles_since_last_check /
                             (double)(m_MaintenanceRequirement);
                         fPercentValue2 *= 100.0;
@@ -192,9 +191,9 @@ namespace Excel2007Interface
                         strNotes = "Initial PM due in " + cycles_since_last_check.ToString() + " cycles";
                     }
 
-                // Same 5% window as for the scheduled check, but the lower bound is strict, so
-                // reaching the requirement exactly (0% left) gives no warning and no note.
-                if ((fPercentValue2 < 5.0 && fPercentValue2 > (0.0))
+                // Same 5% window as for the scheduled check; reaching the requirement exactly (0%
+                // left) also warns.
+                if ((fPercentValue2 < 5.0 && fPercentValue2 >= (0.0))
                     || fPercentValue > 0.0)
                 {
                     if (ReportScheduledMaintenanceReason == (int)EncryptedReportData.SCHEDULEDMAINTENANCEREASON.OTHER)
@@ -295,10 +294,22 @@ namespace Excel2007Interface
                 // Update the activity log data
                 retVal = AddActivityLogData( ref eRptWB, ref eSht,
                                              thisInstant, ref numRows, ref logdataMatrix);
+                if (retVal != UpdateLogInfoRetValues.NO_ERROR)
+                {
+                    m_bEraseMostRecentFiles = true;
+                    CloseWorkBook();
+                    return retVal;
+                }
                 // Update the custom data
                 retVal = this.AddCustomData( ref eRptWB, ref eSht,
                                              thisInstant, ref numCustomColumns, ref customdataMatrix,
                                              ref bZeroOutCustomCellsOnPopulate);
+                if (retVal != UpdateLogInfoRetValues.NO_ERROR)
+                {
+                    m_bEraseMostRecentFiles = true;
+                    CloseWorkBook();
+                    return retVal;
+                }
 
                 // Acquire custom data and other system parameter data
                 // and store it into an encrypted string, then write this
@@ -1016,14 +1027,13 @@ namespace Excel2007Interface
                 catch (System.Exception e)
                 {
                     m_strErrorMessage = "Log File Stream Error: " + e.Message;
+                    logFileStream.Close();
                     return false;
                 }
             }
             logFileStream.WriteLine("Chosen File....\n");
             strDates.Initialize();
-            // This call uses the current culture, not "en", so this line may be formatted
-            // differently from the lines above.
-            strDates = fiChosen.LastWriteTime.GetDateTimeFormats('F');
+            strDates = fiChosen.LastWriteTime.GetDateTimeFormats('F', ci1);
             logFileStream.WriteLine(strDates[0]);
             // Finallly close the StreamWriter object
             logFileStream.Close();
@@ -1032,8 +1042,8 @@ namespace Excel2007Interface
         }
         /// <summary>
         /// Protects or unprotects the Calculations sheet with the fixed password. The sheet is
-        /// released only on success. A missing sheet name may throw from the Sheets lookup instead
-        /// of returning null.
+        /// released on success and on failure. A missing sheet name may throw from the Sheets lookup
+        /// instead of returning null.
         /// </summary>
         public bool ProtectCalcWorkSheet(ref Microsoft.Office.Interop.Excel.Workbook WB, bool protectflag)
         {
@@ -1054,6 +1064,7 @@ namespace Excel2007Interface
             }
             catch (Exception e)
             {
+                releaseObject(eWkSheet);
                 m_strErrorMessage = e.Message;
                 return false;
             }

@@ -65,6 +65,114 @@ namespace VisualStudio2010CVeOnDemand.Tests
             return lstCaptions;
         }
 
+        /// <summary>
+        /// Writes a workbook file as the Excel stand-in reads it; each sheet is its name followed by
+        /// cell address and text pairs.
+        /// </summary>
+        static string WriteWorkbook(string strPath, params string[][] arySheets)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\">");
+            foreach (string[] arySheet in arySheets)
+            {
+                sb.Append("<Worksheet ss:Name=\"" + arySheet[0] + "\"><Table>");
+                for (int k = 1; k < arySheet.Length; k += 2)
+                {
+                    string strColumn = new string(arySheet[k].TakeWhile(char.IsLetter).ToArray());
+                    int iColumn = strColumn.Aggregate(0, (n, ch) => n * 26 + ch - 'A' + 1);
+                    sb.Append("<Row ss:Index=\"" + arySheet[k].Substring(strColumn.Length) + "\"><Cell ss:Index=\"" + iColumn + "\"><Data ss:Type=\"String\">" +
+                              System.Security.SecurityElement.Escape(arySheet[k + 1]) + "</Data></Cell></Row>");
+                }
+                sb.Append("</Table></Worksheet>");
+            }
+            File.WriteAllText(strPath, sb.Append("</Workbook>").ToString());
+            return strPath;
+        }
+
+        /// <summary>
+        /// Reads the newest report the way the log update does (GetPrevArray), with no stored data file.
+        /// </summary>
+        static UpdateLogInfoRetValues ReadPreviousReport(string strReport, ref string[,] aryLog, ref string[,] aryCustom, ref int iRows, ref int iColumns, List<string> lstShown)
+        {
+            Excel2007InterfaceClass xi = new Excel2007InterfaceClass();
+            Assert.True(xi.InitializeLibrary(), xi.ErrorMessage);
+            Ui.Set(xi, "m_strNewestFileName", strReport);
+            xi.SourceDataDirectory = Path.GetDirectoryName(strReport);
+            Microsoft.Office.Interop.Excel.Workbook wb = null;
+            Microsoft.Office.Interop.Excel.Worksheet ws = null;
+            Microsoft.Office.Interop.Excel.Range rng = null;
+            bool bReverse = false;
+            string[,] log = null, custom = null;
+            int r = 0, c = 0;
+            UpdateLogInfoRetValues ret = UpdateLogInfoRetValues.NO_ERROR;
+            lstShown.AddRange(ClosingMessageBoxes(() => ret = xi.GetArrayDataFromPreviousFile(ref wb, ref rng, ref log, ref custom, ref r, ref c, ref ws, ref bReverse)));
+            aryLog = log; aryCustom = custom; iRows = r; iColumns = c;
+            return ret;
+        }
+
+        [Fact]
+        public void PreviousReportsOfOlderLayoutsAreReadWithTheirCustomRowsEmptyLogsAndReadErrors()
+        {
+            string strDir = ExcelWorkbookTests.NewFolder();
+            string[,] aryLog = null, aryCustom = null;
+            int iRows = -1, iColumns = -1;
+            List<string> lstShown = new List<string>();
+            const string strDate = "Monday, March 5, 2012 10:30";
+
+            // A 1.5.1 report holds eight custom rows (sheet rows 5 to 12); the maintenance rows are N/A.
+            string strReport = WriteWorkbook(Path.Combine(strDir, "older.xls"), new[] { "Calculations", "BF1", "1", "BF2", "1" },
+                new[] { "Activity Log", "A2", "1.5.1", "A22", strDate, "B22", "DEV1", "B5", strDate, "B6", "DEV1", "B7", "Tool7", "B8", "PartA",
+                        "B9", "Prog1", "B10", "Acme", "B11", "85", "B12", "12" });
+            Assert.Equal(UpdateLogInfoRetValues.NO_ERROR, ReadPreviousReport(strReport, ref aryLog, ref aryCustom, ref iRows, ref iColumns, lstShown));
+            Assert.Equal(new[] { "5-Mar-12", "DEV1", "Tool7", "PartA", "Prog1", "Acme", "85", "12", "N/A", "N/A", "N/A" },
+                         Enumerable.Range(0, 11).Select(r => aryCustom[r, 0]).ToArray());
+            Assert.Equal(new[] { "5-Mar-12", "DEV1" }, new[] { aryLog[0, 0], aryLog[0, 1] });
+            Assert.Empty(lstShown);
+
+            // A report whose Activity Log sheet cannot be read gives the read's error, not success.
+            strReport = WriteWorkbook(Path.Combine(strDir, "nolog.xls"), new[] { "Calculations", "BF1", "1", "BF2", "1" });
+            Assert.Equal(UpdateLogInfoRetValues.WORKBOOK_ACCESS_ERROR, ReadPreviousReport(strReport, ref aryLog, ref aryCustom, ref iRows, ref iColumns, lstShown));
+            Assert.Equal(new List<string> { "Excel Error" }, lstShown);
+
+            // An .xlsx report with an empty log (row count 0) is read without custom data.
+            lstShown.Clear();
+            strReport = WriteWorkbook(Path.Combine(strDir, "empty.xlsx"), new[] { "LOG", "A1", "0" });
+            Assert.Equal(UpdateLogInfoRetValues.NO_ERROR, ReadPreviousReport(strReport, ref aryLog, ref aryCustom, ref iRows, ref iColumns, lstShown));
+            Assert.Equal(0, iRows);
+            Assert.Null(aryCustom);
+            Assert.Equal(0, iColumns);
+            Assert.Empty(lstShown);
+            Directory.Delete(strDir, true);
+        }
+
+        /// <summary>
+        /// Without Excel PostArrayProcessing only builds the matrices and the encrypted copies. A log
+        /// row count without its rows (what a previous report whose custom column count could not be
+        /// read leaves) must end the report with the log's error, and no copy without the log is stored.
+        /// </summary>
+        [Fact]
+        public void ReportWhoseActivityLogCannotBeAddedFailsAndStoresNoDataFile()
+        {
+            string strDir = ExcelWorkbookTests.NewFolder();
+            Excel2007InterfaceClass xi = new Excel2007InterfaceClass();
+            xi.InitEmailAndReportStructures();
+            Ui.Set(xi, "iXdim", 2);
+            Ui.Set(xi, "iYdim", 2);
+            xi.PostDataArrayToMemory(new string[,] { { "DeviceID", "DEV1" }, { "1", "1200" } });
+            Ui.Set(xi, "m_strWorkBookSaveFilePath", Path.Combine(strDir, "Acme_Tool7_DEV1.xls"));
+            Ui.Set(xi, "m_strEncryptedReportFileDirectory", strDir);
+            xi.SourceDataDirectory = strDir;
+            Microsoft.Office.Interop.Excel.Workbook wb = null;
+            Microsoft.Office.Interop.Excel.Worksheet ws = null;
+            Microsoft.Office.Interop.Excel.Range rng = null;
+            string[,] aryLog = null, aryCustom = null;
+            int iRows = 2, iColumns = 0;
+            Assert.Equal(UpdateLogInfoRetValues.WORKBOOK_ACCESS_ERROR, xi.PostArrayProcessing(ref wb, ref ws, ref iRows, ref iColumns, ref aryLog, ref aryCustom, ref rng));
+            Assert.StartsWith("Add Activity Log Data Error", xi.ErrorMessage);
+            Assert.True(xi.AreFilesToBeDeleted());
+            Assert.Empty(Directory.GetFiles(strDir, "*.enc"));
+            Directory.Delete(strDir, true);
+        }
+
         [Fact]
         public void ReportImportedWrittenToTheTemplateAndImportedAgainKeepsItsData()
         {
