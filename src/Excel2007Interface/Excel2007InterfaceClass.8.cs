@@ -1328,7 +1328,7 @@ namespace Excel2007Interface
                     // SSL is forced on for this account, whereas the local branch takes it from
                     // the stored setting.
                     smtpclt.EnableSsl = true;
-                    smtpclt.Credentials = new NetworkCredential("report.sender@mailer.example", "<REGISTRATION_SMTP_PASSWORD>");
+                    smtpclt.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["RegistrationSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["RegistrationSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {

@@ -88,12 +88,12 @@ namespace Excel2007Interface
                 SmtpClient emailClient = null;
                 if (m_enEmailType == EmailStatusRetValues.GMAIL_EMAIL)
                 {
-                    // The built-in account always uses SSL and fixed credentials. Only server and
-                    // port come from the purpose-specific data.
+                    // The built-in account always uses SSL and the credentials set in appSettings.
+                    // Only server and port come from the purpose-specific data.
                     emailClient = new SmtpClient(stCustomerReportMailClientData.m_strSMTPServerName, Int32.Parse(stCustomerReportMailClientData.m_strSMTPPortNumber));
                     emailClient.UseDefaultCredentials = false;
                     emailClient.EnableSsl = true;
-                    emailClient.Credentials = new NetworkCredential("report.sender@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+                    emailClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {
@@ -180,7 +180,7 @@ namespace Excel2007Interface
                     emailClient = new SmtpClient(stCorporateReportMailClientData.m_strSMTPServerName, Int32.Parse(stCorporateReportMailClientData.m_strSMTPPortNumber));
                     emailClient.UseDefaultCredentials = false;
                     emailClient.EnableSsl = true;
-                    emailClient.Credentials = new NetworkCredential("report.sender@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+                    emailClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {
@@ -270,7 +270,7 @@ namespace Excel2007Interface
                     emailClient = new SmtpClient(stUnlockRequestClientData.m_strSMTPServerName, Int32.Parse(stUnlockRequestClientData.m_strSMTPPortNumber));
                     emailClient.UseDefaultCredentials = false;
                     emailClient.EnableSsl = true;
-                    emailClient.Credentials = new NetworkCredential("report.sender@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+                    emailClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {
@@ -348,7 +348,7 @@ namespace Excel2007Interface
                     emailClient = new SmtpClient(stHelpDeskMailClientData.m_strSMTPServerName, Int32.Parse(stHelpDeskMailClientData.m_strSMTPPortNumber));
                     emailClient.UseDefaultCredentials = false;
                     emailClient.EnableSsl = true;
-                    emailClient.Credentials = new NetworkCredential("report.sender@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+                    emailClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {

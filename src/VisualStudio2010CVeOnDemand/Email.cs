@@ -170,7 +170,7 @@ namespace VisualStudio2010CVeOnDemand
                     EmailSender.UseDefaultCredentials = false;
                     //This must be there
                     EmailSender.EnableSsl = true;
-                    EmailSender.Credentials = new NetworkCredential("report.sender@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+                    EmailSender.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {
@@ -284,7 +284,7 @@ namespace VisualStudio2010CVeOnDemand
                     EmailSender.UseDefaultCredentials = false;
                     //This must be there
                     EmailSender.EnableSsl = true;
-                    EmailSender.Credentials = new NetworkCredential("report.sender@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+                    EmailSender.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {
@@ -383,7 +383,7 @@ namespace VisualStudio2010CVeOnDemand
                     EmailSender.UseDefaultCredentials = false;
                     //This must be there
                     EmailSender.EnableSsl = true;
-                    EmailSender.Credentials = new NetworkCredential("report.sender@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+                    EmailSender.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {
@@ -484,7 +484,7 @@ namespace VisualStudio2010CVeOnDemand
                     EmailSender.UseDefaultCredentials = false;
                     //This must be there
                     EmailSender.EnableSsl = true;
-                    EmailSender.Credentials = new NetworkCredential("report.sender@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+                    EmailSender.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {
@@ -578,7 +578,7 @@ namespace VisualStudio2010CVeOnDemand
                     EmailSender.UseDefaultCredentials = false;
                     //This must be there
                     EmailSender.EnableSsl = true;
-                    EmailSender.Credentials = new NetworkCredential("report.sender@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+                    EmailSender.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {
@@ -679,7 +679,7 @@ namespace VisualStudio2010CVeOnDemand
                     EmailSender.UseDefaultCredentials = false;
                     //This must be there
                     EmailSender.EnableSsl = true;
-                    EmailSender.Credentials = new NetworkCredential("report.sender@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+                    EmailSender.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpUserName"], System.Configuration.ConfigurationManager.AppSettings["BuiltInSmtpPassword"]);
                 }
                 else if (m_enEmailType == EmailStatusRetValues.LOCAL_EMAIL)
                 {
