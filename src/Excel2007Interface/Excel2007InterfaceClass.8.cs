@@ -62,6 +62,7 @@ namespace Excel2007Interface
 
             } while ((pingSuccessful == false) && (attempts < 3));
 
+            pingSender.Dispose();
             return pingSuccessful;
         }
 
@@ -73,6 +74,12 @@ namespace Excel2007Interface
         {
             Ping pingSender = new Ping();
             PingOptions options = new PingOptions();
+
+            // Clears the outcome of an earlier ping, so polling waits for this one.
+            pingMutex.WaitOne();
+            m_bIsPingComplete = false;
+            m_bIsPingSuccessful = false;
+            pingMutex.ReleaseMutex();
 
            	// When the PingCompleted event is raised,
 	        // the PingCompletedCallback method is called.
@@ -94,18 +101,18 @@ namespace Excel2007Interface
             {
                 try
                 {
-                    // A single Ping object allows only one outstanding SendAsync. A second call
-                    // before the first completes throws, and that exception lands in the catch
-                    // below.
+                    // A single Ping object allows only one outstanding SendAsync, so the loop ends
+                    // once one is issued; only a call that throws is tried again.
                     pingSender.SendAsync(stMailClientData.m_strSMTPServerName, timeout, buffer, options);
+                    pingSuccessful = true;
                 }
                 catch (Exception pingExc)
                 {
                     m_strErrorMessage = "Ping Failure: " + pingExc.Message;
                 }
 
-                // pingSuccessful is never set inside this loop, so it always runs all 5 iterations
-                // and sleeps about 500 ms in total.
+                // pingSuccessful here means the ping was issued; its outcome arrives in
+                // pingSender_PingCompleted.
                 if (!pingSuccessful)
                 {
                     Thread.Sleep(100);
@@ -133,13 +140,13 @@ namespace Excel2007Interface
                 m_strErrorMessage = "Ping Cancelled by User";
                 m_bIsPingSuccessful = false;
             }
-            else if (e.Error == null)
+            else if ((e.Error == null) && (e.Reply.Status == IPStatus.Success))
             {
                 m_bIsPingSuccessful = true;
             }
             else
             {
-                m_strErrorMessage = e.Error.Message;
+                m_strErrorMessage = (e.Error != null) ? e.Error.Message : "Ping Failure: " + e.Reply.Status.ToString();
                 m_bIsPingSuccessful = false;
             }
 
@@ -172,8 +179,10 @@ namespace Excel2007Interface
             Ping pingSender = new Ping();
             PingOptions options = new PingOptions();
 
+            pingMutex.WaitOne();
             m_bIsPingComplete = false;
             m_bIsPingSuccessful = false;
+            pingMutex.ReleaseMutex();
 
            	// Use the default Ttl value which is 128,
 	        // but change the fragmentation behavior.
@@ -212,6 +221,7 @@ namespace Excel2007Interface
 
             } while ((pingSuccessful == false) && (attempts < 5));
 
+            pingSender.Dispose();
             return pingSuccessful;
         }
 
@@ -224,8 +234,10 @@ namespace Excel2007Interface
             Ping pingSender = new Ping();
             PingOptions options = new PingOptions();
 
+            pingMutex.WaitOne();
             m_bIsPingComplete = false;
             m_bIsPingSuccessful = false;
+            pingMutex.ReleaseMutex();
 
            	// Use the default Ttl value which is 128,
 	        // but change the fragmentation behavior.
@@ -264,6 +276,7 @@ namespace Excel2007Interface
 
             } while ((pingSuccessful == false) && (attempts < 5));
 
+            pingSender.Dispose();
             return pingSuccessful;
         }
 
@@ -284,10 +297,6 @@ namespace Excel2007Interface
                 destMatrix = null;
 
                 destMatrix = new string[MaxRow, MaxCol];
-
-                // This also replaces StoredEncryptedActivityLog with a new empty array of the same
-                // size, discarding whatever log was stored.
-                StoredEncryptedActivityLog = new string[MaxRow, MaxCol];
 
                 for (int iMatRowIdx = 0; iMatRowIdx < MaxRow; iMatRowIdx++)
                 {
@@ -1343,6 +1352,7 @@ namespace Excel2007Interface
                 // Send is synchronous and blocks the calling thread until the server accepts or
                 // rejects the message.
                 smtpclt.Send(msg);
+                smtpclt.Dispose();
             }
             catch (Exception e)
             {

@@ -104,6 +104,7 @@ namespace Excel2007Interface
                 }
 
                 emailClient.Send(myMailMessage);
+                emailClient.Dispose();
             }
             catch (Exception exptn)
             {
@@ -191,6 +192,7 @@ namespace Excel2007Interface
                 }
 
                 emailClient.Send(myMailMessage);
+                emailClient.Dispose();
             }
             catch (Exception exptn)
             {
@@ -280,6 +282,7 @@ namespace Excel2007Interface
                     emailClient.Credentials = new NetworkCredential(stMailClientData.m_strUserName, stMailClientData.m_strPassword);
                 }
                 emailClient.Send(myMailMessage);
+                emailClient.Dispose();
             }
             catch (Exception exptn)
             {
@@ -358,6 +361,7 @@ namespace Excel2007Interface
                     emailClient.Credentials = new NetworkCredential(stMailClientData.m_strUserName, stMailClientData.m_strPassword);
                 }
                 emailClient.Send(myMailMessage);
+                emailClient.Dispose();
             }
             catch (Exception exptn)
             {
@@ -378,7 +382,7 @@ namespace Excel2007Interface
         internal static string[] ParseEmailAddresses(string strEmail)
         {
             string[] strEmailsArr = new string[100];
-            int iPos = 0;
+            int iPos = -1;
             int iCount = 0;
 
             int iEmailLength = strEmail.Length;
@@ -387,9 +391,9 @@ namespace Excel2007Interface
             {
                 do
                 {
-                    // Steps past the ';' found last time. On the first pass iPos is 0, so scanning
+                    // Steps past the ';' found last time. On the first pass iPos is -1, so scanning
                     // starts at index 0.
-                    int iStartIndex = (iPos > 0) ? iPos + 1 : iPos;
+                    int iStartIndex = iPos + 1;
                     iPos = strEmail.IndexOf(';', iStartIndex);
                     if (iPos == -1)
                     {
@@ -553,14 +557,17 @@ namespace Excel2007Interface
         /// </summary>
         public string SelectFolder(string caption, string initialPath)
         {            
-            StringBuilder path = new StringBuilder(256);
+            // SHGetPathFromIDList writes up to MAX_PATH (260) characters.
+            StringBuilder path = new StringBuilder(260);
 
             IntPtr pidl = IntPtr.Zero;
 
             BROWSEINFO bi;            
             bi.hwndOwner = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
             bi.pidlRoot = IntPtr.Zero;
-            bi.pszDisplayName = initialPath;
+            // SHBrowseForFolder writes the chosen folder's name into this buffer, up to MAX_PATH
+            // (260) characters, so it is marshalled at least that long.
+            bi.pszDisplayName = (initialPath ?? string.Empty).PadRight(260, '\0');
             bi.lpszTitle = caption;
             bi.ulFlags = 0x0040 | 0x8000;
             // No callback is passed, so no delegate has to be kept alive during the call.

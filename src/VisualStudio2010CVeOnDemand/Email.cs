@@ -189,6 +189,7 @@ namespace VisualStudio2010CVeOnDemand
                 }
 
                 EmailSender.Send(EmailMessage);
+                EmailSender.Dispose();
             }
             catch (Exception err)
             {
@@ -296,6 +297,7 @@ namespace VisualStudio2010CVeOnDemand
                 }
 
                 EmailSender.Send(EmailMessage);
+                EmailSender.Dispose();
             }
             catch (Exception err)
             {
@@ -395,6 +397,7 @@ namespace VisualStudio2010CVeOnDemand
                 }
 
                 EmailSender.Send(EmailMessage);
+                EmailSender.Dispose();
             }
             catch (Exception err)
             {
@@ -498,6 +501,7 @@ namespace VisualStudio2010CVeOnDemand
                 }
 
                 EmailSender.Send(EmailMessage);
+                EmailSender.Dispose();
             }
             catch (Exception err)
             {
@@ -592,6 +596,7 @@ namespace VisualStudio2010CVeOnDemand
                 }
 
                 EmailSender.Send(EmailMessage);
+                EmailSender.Dispose();
             }
             catch (Exception err)
             {
@@ -691,6 +696,7 @@ namespace VisualStudio2010CVeOnDemand
                 }
 
                 EmailSender.Send(EmailMessage);
+                EmailSender.Dispose();
             }
             catch (Exception err)
             {

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Threading;
 using Excel2007Interface;
 using Xunit;
 
@@ -53,6 +55,32 @@ namespace VisualStudio2010CVeOnDemand.Tests
             Excel2007InterfaceClass xi = LocalRoute(Ui.FreePort());
             Assert.False(xi.SendHelpDeskEmail());
             Assert.StartsWith("Help Desk EMail SMTPClient Error: ", xi.ErrorMessage);
+        }
+
+        [Fact]
+        public void AddressListStartingWithASemicolonGivesItsAddresses()
+        {
+            string[] aryEmails = Excel2007InterfaceClass.ParseEmailAddresses(";pat@acme.example;lee@acme.example");
+            Assert.Equal(new[] { "pat@acme.example", "lee@acme.example" }, aryEmails.Where(s => !string.IsNullOrEmpty(s)));
+        }
+
+        /// <summary>
+        /// The main form starts the local server ping and polls IsPingComplete until it reports complete.
+        /// </summary>
+        [Fact]
+        public void LocalServerPingDoesNotReportTheEarlierPingsResult()
+        {
+            Excel2007InterfaceClass xi = LocalRoute(Ui.FreePort());
+            string strMessage = null;
+            bool bSuccessful = false, bComplete = false;
+            xi.PingLocalEmailServer();
+            Assert.True(SpinWait.SpinUntil(() => { xi.IsPingComplete(ref strMessage, ref bSuccessful, ref bComplete); return bComplete; }, 5000));
+            Assert.True(bSuccessful, strMessage);
+
+            xi.localEmailSMTPServerHostName = "mailhost.invalid";
+            xi.PingLocalEmailServer();
+            xi.IsPingComplete(ref strMessage, ref bSuccessful, ref bComplete);
+            Assert.False(bComplete && bSuccessful);
         }
     }
 }

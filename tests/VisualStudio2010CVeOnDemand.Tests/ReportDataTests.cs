@@ -258,6 +258,19 @@ namespace VisualStudio2010CVeOnDemand.Tests
         }
 
         /// <summary>
+        /// A report rebuilt from a stored data file copies its stored activity log and custom data (XI.6.cs).
+        /// </summary>
+        [Fact]
+        public void CopyingTheStoredCustomDataKeepsTheStoredActivityLog()
+        {
+            Excel2007InterfaceClass xi = new Excel2007InterfaceClass();
+            string[,] aryLog = { { "1/2/2024", "Start" }, { "1/3/2024", "PM" } }, aryCopy = null;
+            Assert.True(xi.PostStoredActivityLog(aryLog), xi.ErrorMessage);
+            Assert.True(xi.TransferStringArraytoAnotherMatrix(new string[,] { { "DEV1" }, { "Tool7" }, { "PartA" } }, ref aryCopy), xi.ErrorMessage);
+            Assert.Equal(aryLog, Ui.Get<string[,]>(xi, "StoredEncryptedActivityLog"));
+        }
+
+        /// <summary>
         /// The start-up writes the install date and reads it back (HKLM\SOFTWARE\CVe\ID). Mono fixes the
         /// registry's place when it is first used, so this runs the program's code in a child process on a
         /// temporary registry (MONO_REGISTRY_PATH); the sign-on key is not made.
