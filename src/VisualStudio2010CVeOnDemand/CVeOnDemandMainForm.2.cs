@@ -1262,6 +1262,19 @@ namespace VisualStudio2010CVeOnDemand
                                     else
                                     {
                                         MessageBox.Show("Battery Level parsing failure: " + m_strErrorString);
+                                        dbFile.AddMessage("Battery Level Parsing Failure");
+                                        btnGetCVeData.Enabled = true;
+                                        btnGenerateReport.Enabled = false;
+                                        btnGetCVeData2.Enabled = true;
+                                        btnGenerateReport2.Enabled = false;
+                                        prevOpState = currentOpState;
+                                        currentOpState = CVeODStates.DO_NOTHING;
+                                        prevOpSearchState = currentOpSearchState;
+                                        currentOpSearchState = CVeSearchConnectInterrogateStates.IDLE1;
+                                        CVeOnDemandSerialPort.Close();
+                                        tbSummaryStatus.Text = "Battery Level parsing failure: " + m_strErrorString;
+                                        dbFile.WriteLogFile();
+                                        CVeOnDemandTimer.Start();
                                     }
                                     break;
                                 }
@@ -1382,11 +1395,12 @@ namespace VisualStudio2010CVeOnDemand
                                     int i2 = 1;
                                     int k = 0;
                                     // Decodes the data area from index 1 up to index 119. '!'
-                                    // followed by '5','1' becomes 'Q', and '!' followed by '7','1'
-                                    // becomes 'q'. Every other character is copied as is. For
-                                    // example, "AB!51C" decodes to "ABQC". Each escape shortens
-                                    // the decoded text by two, so the field offsets below refer to
-                                    // positions in mychar, not in inbuffer.
+                                    // followed by '5','1' becomes 'Q', '!' followed by '7','1'
+                                    // becomes 'q', and '!' followed by '2','1' becomes '!', as
+                                    // ConstructCustomDataBuffer writes them. Every other character
+                                    // is copied as is. For example, "AB!51C" decodes to "ABQC".
+                                    // Each escape shortens the decoded text by two, so the field
+                                    // offsets below refer to positions in mychar, not in inbuffer.
                                     do
                                     {
                                         if (inbuffer[i2] != Convert.ToChar(0x21))    // '!'
@@ -1406,6 +1420,10 @@ namespace VisualStudio2010CVeOnDemand
                                             else if ((c1 == Convert.ToChar(0x37)) && (c2 == Convert.ToChar(0x31)))      // '7' and 1'
                                             {
                                                 mychar[k++] = (char)0x71;   // 'q'
+                                            }
+                                            else if ((c1 == Convert.ToChar(0x32)) && (c2 == Convert.ToChar(0x31)))      // '2' and '1'
+                                            {
+                                                mychar[k++] = (char)0x21;   // '!'
                                             }
                                             else
                                             {
@@ -1429,6 +1447,13 @@ namespace VisualStudio2010CVeOnDemand
                                             }
                                         }
                                     } while (i2 < 120);
+
+                                    // The break above leaves only the decode loop; the
+                                    // abandoned interrogation ends here.
+                                    if (currentOpSearchState == CVeSearchConnectInterrogateStates.IDLE1)
+                                    {
+                                        break;
+                                    }
 
                                     // The stored checksum is the eight characters at 120..127,
                                     // kept as hexadecimal text. The buffer starts zero-filled so
@@ -2026,7 +2051,7 @@ namespace VisualStudio2010CVeOnDemand
                                     else
                                     {
                                         btnGenerateReport.Enabled = false;
-                                        btnGenerateReport2.Enabled = true;
+                                        btnGenerateReport2.Enabled = false;
                                         tbSummaryStatus.Text = CVeLanguages.GenericStrings[0];
                                     }
                                     this.Update();
@@ -2356,7 +2381,20 @@ namespace VisualStudio2010CVeOnDemand
                         }
                         catch (Exception er1)
                         {
-
+                            tbSummaryStatus.Text = "Excel template file: " + m_strExcelRelativePath + " Error: " + er1.Message;
+                            MessageBox.Show(tbSummaryStatus.Text, "Excel Template File Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            CleanupResourcesAfterProcessing(true);
+                            btnGetCVeData.Enabled = true;
+                            btnGenerateReport.Enabled = false;
+                            btnGetCVeData2.Enabled = true;
+                            btnGenerateReport2.Enabled = false;
+                            prevOpState = currentOpState;
+                            currentOpState = CVeODStates.DO_NOTHING;
+                            prevOpSearchState = currentOpSearchState;
+                            currentOpSearchState = CVeSearchConnectInterrogateStates.IDLE1;
+                            dbFile.WriteLogFile();
+                            CVeOnDemandTimer.Start();
+                            break;
                         }
 
                         if (tempFileObj.Exists == false)
@@ -2413,8 +2451,16 @@ namespace VisualStudio2010CVeOnDemand
                         if (StaticUtilityFunctions.FilterIllegalPathCharacters(ref tempPartName) == false)
                         {
                             MessageBox.Show("Error filtering invalid path characters from Part name: " + tempPartName, "Filter Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            CleanupResourcesAfterProcessing(true);
+                            btnGetCVeData.Enabled = true;
+                            btnGenerateReport.Enabled = false;
+                            btnGetCVeData2.Enabled = true;
+                            btnGenerateReport2.Enabled = false;
                             prevOpState = currentOpState;
-                            currentOpState = CVeODStates.UPDATE_POPULATE_EXCEL_ITEMS;
+                            currentOpState = CVeODStates.DO_NOTHING;
+                            prevOpSearchState = currentOpSearchState;
+                            currentOpSearchState = CVeSearchConnectInterrogateStates.IDLE1;
+                            dbFile.WriteLogFile();
                             CVeOnDemandTimer.Start();
                             break;
                         }
@@ -2430,8 +2476,16 @@ namespace VisualStudio2010CVeOnDemand
                         if (StaticUtilityFunctions.FilterIllegalPathCharacters(ref tempCustomerName) == false)
                         {
                             MessageBox.Show("Error filtering invalid path characters from customer name: " + tempCustomerName, "Filter Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            CleanupResourcesAfterProcessing(true);
+                            btnGetCVeData.Enabled = true;
+                            btnGenerateReport.Enabled = false;
+                            btnGetCVeData2.Enabled = true;
+                            btnGenerateReport2.Enabled = false;
                             prevOpState = currentOpState;
-                            currentOpState = CVeODStates.UPDATE_POPULATE_EXCEL_ITEMS;
+                            currentOpState = CVeODStates.DO_NOTHING;
+                            prevOpSearchState = currentOpSearchState;
+                            currentOpSearchState = CVeSearchConnectInterrogateStates.IDLE1;
+                            dbFile.WriteLogFile();
                             CVeOnDemandTimer.Start();
                             break;
                         }

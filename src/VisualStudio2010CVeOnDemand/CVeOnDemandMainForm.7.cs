@@ -59,12 +59,15 @@ namespace VisualStudio2010CVeOnDemand
             fileCabinetGUI.EmailAvailableFlag = (IsLocalEmailAvailable || IsGmailAvailable);
 
             fileCabinetGUI.UpdateGUI();
-            fileCabinetGUI.ShowDialog();
+            DialogResult drCabinet = fileCabinetGUI.ShowDialog();
+            bool bViewButtonClicked = fileCabinetGUI.ViewButtonClicked;
+            string strCabinetEmailAddress = fileCabinetGUI.EmailAddress;
+            fileCabinetGUI.Dispose();
 
             // Cancel leaves every flag untouched, so no view or email is started.
-            if (fileCabinetGUI.DialogResult != DialogResult.Cancel)
+            if (drCabinet != DialogResult.Cancel)
             {
-                if (fileCabinetGUI.ViewButtonClicked)
+                if (bViewButtonClicked)
                 {
                     SecureDataFile file = new SecureDataFile();
 
@@ -106,7 +109,7 @@ namespace VisualStudio2010CVeOnDemand
 
                     excelInterface.MailEncryptedFile = true;
                     excelInterface.EncryptedFileName = strFullPathReportfile;
-                    excelInterface.ReportEmailAddress = fileCabinetGUI.EmailAddress;
+                    excelInterface.ReportEmailAddress = strCabinetEmailAddress;
 
                     // We are not creating any xlxs or pdf files, we are just
                     // emailing the encrypted file.

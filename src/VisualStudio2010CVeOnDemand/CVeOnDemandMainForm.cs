@@ -339,9 +339,12 @@ namespace VisualStudio2010CVeOnDemand
                     tempStr = new string(inbuffer).Trim();
 
                     // A reply that differs from the command character is treated as the device's
-                    // response. On a timeout the space left by the clearing loop is returned, not
-                    // 0x0.
-                    if (inbuffer[0] != sChar)
+                    // response. On a timeout nothing was received and 0x0 is returned.
+                    if (rawVal == 0)
+                    {
+                        rChar = (char)0x0;
+                    }
+                    else if (inbuffer[0] != sChar)
                     {
                         // This is response to the command - return it for parsing as this is
                         // the sChar char.
@@ -513,6 +516,7 @@ namespace VisualStudio2010CVeOnDemand
         {
             CVeOnDemandAbout w = new CVeOnDemandAbout();
             w.ShowDialog();
+            w.Dispose();
         }
 
         /*******************************************************************/

@@ -329,5 +329,87 @@ namespace VisualStudio2010CVeOnDemand.Tests
                 Close(f);
             });
         }
+
+        /// <summary>
+        /// Closes the message boxes the program shows, as a user would.
+        /// </summary>
+        static Timer StartClosingMessageBoxes()
+        {
+            Timer t = new Timer();
+            t.Interval = 200;
+            t.Tick += (s, e) =>
+            {
+                foreach (Form dlg in Application.OpenForms.Cast<Form>().Where(d => d.Visible && d.GetType().Name == "MessageBoxForm").ToList())
+                    dlg.Close();
+            };
+            t.Start();
+            return t;
+        }
+
+        /// <summary>
+        /// The device stand-in holding the default mould data with strCustomer as customer name, each '!'
+        /// of it kept on the device as strEscape.
+        /// </summary>
+        Helper DeviceWithCustomer(CVeOnDemandMainForm f, string strCustomer, string strEscape)
+        {
+            string strData = ("PRG-2201".PadLeft(15) + "T4711".PadLeft(10) + "Housing Cover".PadLeft(20) + "85" + "30".PadLeft(4) +
+                              strCustomer.PadLeft(30) + "250000100000" + "12000".PadLeft(8) + "0" + new string(' ', 7) + "0" + new string(' ', 7) + "0")
+                             .Replace("!", strEscape).PadRight(119).Substring(0, 119);
+            uint iChecksum = (uint)Ui.Call(f, "CustomChecksum", (" " + strData).ToCharArray(), 1u, 119u);
+            string strState = Path.Combine(m_strRoot, "device.json");
+            File.WriteAllText(strState, "{\"device_id\": \"M0001234\", \"firmware\": \"1.7.0\", \"battery\": 87, \"block\": \"" + strData +
+                              iChecksum.ToString("X8") + "\", \"sessions\": [[\"2026-01-01\", 1400, 28]]}");
+            return Helper.Device(strState);
+        }
+
+        [Fact]
+        public void MouldDataWithAnExclamationMarkReadsBackAndABadEscapeEndsTheRead()
+        {
+            Ui.Run(() =>
+            {
+                CVeOnDemandMainForm f = Open();
+                Timer messageBoxes = StartClosingMessageBoxes();
+                using (Helper device = DeviceWithCustomer(f, "Yahoo!", "!21"))
+                    ReadDevice(f);
+                Assert.Equal("Yahoo!", Control<TextBox>(f, "tbCustomer").Text);
+
+                using (Helper device = DeviceWithCustomer(f, "Yahoo!", "!99"))
+                    ReadDevice(f);
+                Assert.Equal(CVeSearchConnectInterrogateStates.IDLE1, Ui.Get<CVeSearchConnectInterrogateStates>(f, "currentOpSearchState"));
+                messageBoxes.Stop();
+                Close(f);
+            });
+        }
+
+        /// <summary>
+        /// Runs one step of the state machine; a step that fails must stop it with Get CVe Data enabled.
+        /// </summary>
+        static void RunFailingStep(CVeOnDemandMainForm f, CVeODStates state, CVeSearchConnectInterrogateStates searchState)
+        {
+            Ui.Set(f, "currentOpState", state);
+            Ui.Set(f, "currentOpSearchState", searchState);
+            Control<Button>(f, "btnGetCVeData").Enabled = false;
+            Ui.Call(f, "CVeOnDemandTimer_Tick", null, EventArgs.Empty);
+            Assert.Equal(CVeODStates.DO_NOTHING, Ui.Get<CVeODStates>(f, "currentOpState"));
+            Assert.True(Control<Button>(f, "btnGetCVeData").Enabled);
+        }
+
+        [Fact]
+        public void AnUnreadableBatteryLevelOrTemplatePathStopsWithGetCVeDataEnabled()
+        {
+            Ui.Run(() =>
+            {
+                CVeOnDemandMainForm f = Open();
+                Timer messageBoxes = StartClosingMessageBoxes();
+                typeof(CVeOnDemandMainForm).GetField("tempStr", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                    .SetValue(null, "DeviceID: M0001234\r\nBattery Level: --\r\n>");
+                RunFailingStep(f, CVeODStates.SEARCH_CONNECT_INTERROGATE, CVeSearchConnectInterrogateStates.SEARCH_GET_BATTERY_LEVEL);
+
+                Ui.Set(f, "m_strExcelRelativePath", "");
+                RunFailingStep(f, CVeODStates.UPDATE_SET_EXCEL_REPORT_INFORMATION, CVeSearchConnectInterrogateStates.IDLE1);
+                messageBoxes.Stop();
+                Close(f);
+            });
+        }
     }
 }
