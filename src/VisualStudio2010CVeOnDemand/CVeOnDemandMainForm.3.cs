@@ -205,8 +205,8 @@ namespace VisualStudio2010CVeOnDemand
                 return false;
             }
 
-            // These checks count the 3-slot escape of '!' against each field's width. They run
-            // before escaping so a field that would grow past its width is rejected.
+            // These checks count the 3-slot escape of '!', 'Q' and 'q' against each field's width.
+            // They run before escaping so a field that would grow past its width is rejected.
             if (DoesActualNumberOfBytesOverflow(CVeDeviceInfo.CustomerName, 30))
             {
                 m_strErrorString = "Customer Name won't fit within 30 character boundary";
@@ -229,9 +229,9 @@ namespace VisualStudio2010CVeOnDemand
             }
 
             // extraCtr is the position in the escaped output and can pass idxCnt whenever a char
-            // is escaped.
+            // is escaped. The loop stops once the escaped data is past the 119 data slots.
             int extraCtr = 0;
-            for (int xx = 0; xx < idxCnt; xx++)
+            for (int xx = 0; (xx < idxCnt) && (extraCtr <= (127 - 8)); xx++)
             {
                 char val;
                 val = myArray[xx];
@@ -261,6 +261,13 @@ namespace VisualStudio2010CVeOnDemand
                 {
                     CVeCustomBuffer[extraCtr++] = val;
                 }
+            }
+
+            // Escaped data must also fit before the checksum slots
+            if (extraCtr > (127 - 8))
+            {
+                m_strErrorString = "Escaped data size exceeds 119 bytes maximum";
+                return false;
             }
 
 
@@ -307,13 +314,11 @@ namespace VisualStudio2010CVeOnDemand
                 {   
                     char val = buffer[totalBytesRead++];
 
-                    if (val == Convert.ToChar(33))
+                    if ((val == Convert.ToChar(33)) || (val == Convert.ToChar(81)) || (val == Convert.ToChar(113)))
                     {
-                        // An escape occupies 3 chars, so the index skips the two chars that follow
-                        // the '!'.
+                        // '!', 'Q' and 'q' are each sent as a 3-char escape.
                         numBytes += 3;
                         partialBytesRead++;
-                        totalBytesRead += 2;
                     }
                     else
                     {
@@ -429,6 +434,7 @@ namespace VisualStudio2010CVeOnDemand
                         catch (Exception ex)
                         {
                             m_strErrorString = "Custom Information Error: " + ex.Message;
+                            if (CVeOnDemandSerialPort.IsOpen) { CVeOnDemandSerialPort.Close(); }
                             return CVeUpdateStates.UNSUCCESSFUL;
                         }
 
@@ -616,12 +622,11 @@ namespace VisualStudio2010CVeOnDemand
                              bytesAssigned += 3;
                          }
 
-                         // The check runs inside the loop, so one char is removed per char counted
-                         // past the limit, not just once.
-                         if (bytesAssigned > 19)
+                         // The text is cut once, to the chars that fit.
+                         if (bytesAssigned > 9)
                          {
-                             String temstr = tbMoldID.Text;
-                             tbMoldID.Text = temstr.Substring(0, temstr.Length - 1);
+                             tbMoldID.Text = strText.Substring(0, i);
+                             break;
                          }
 
                      }
@@ -659,8 +664,8 @@ namespace VisualStudio2010CVeOnDemand
 
                          if (bytesAssigned > 19)
                          {
-                             String temstr = tbPartName.Text;
-                             tbPartName.Text = temstr.Substring(0, temstr.Length - 1);
+                             tbPartName.Text = strText.Substring(0, i);
+                             break;
                          }
                      }
 
@@ -812,8 +817,8 @@ namespace VisualStudio2010CVeOnDemand
 
                          if (bytesAssigned > 29)
                          {
-                             String temstr = tbCustomer.Text;
-                             tbCustomer.Text = temstr.Substring(0, temstr.Length - 1);
+                             tbCustomer.Text = strText.Substring(0, i);
+                             break;
                          }
 
                      }

@@ -202,6 +202,11 @@ namespace VisualStudio2010CVeOnDemand
 
             try
             {
+                if (fullString.IndexOf(subString) < 0)
+                {
+                    this.m_strErrorString = "The String: " + subString + " was not found";
+                    return false;
+                }
                 int indexOfCharacter = fullString.IndexOf(subString) + subString.Length;
                 // The value is collected into a 32-character buffer pre-filled with '\0'. Unfilled
                 // slots stay null and do not affect the trimmed parse.
@@ -260,6 +265,11 @@ namespace VisualStudio2010CVeOnDemand
 
             try
             {
+                if (fullString.IndexOf(subString) < 0)
+                {
+                    this.m_strErrorString = "The String: " + subString + " was not found";
+                    return false;
+                }
                 int indexOfCharacter = fullString.IndexOf(subString) + subString.Length;
                 char[] strTemp = new char[32];
                 for (int i = 0; i < 32; i++) { strTemp[i] = '\0'; };
@@ -292,7 +302,7 @@ namespace VisualStudio2010CVeOnDemand
         /// echoed, wait for the "CUSTOM&gt;" prompt, send 127 data bytes, send CR, then expect a CR
         /// echo followed by "Custom value saved". Any mismatched step clears retval, but the later
         /// steps still run unless the prompt was missing. If the port is closed, nothing is sent
-        /// and true is returned.
+        /// and false is returned.
         /// </summary>
         private bool SendCustomBuffer()
         {
@@ -421,12 +431,18 @@ namespace VisualStudio2010CVeOnDemand
                     { retval = false; }                    
                 }
             }
+            else
+            {
+                this.m_strErrorString = "Custom data error: " + CVeOnDemandSerialPort.PortName + " is not open";
+                retval = false;
+            }
             return retval;
         }
 
         /// <summary>
         /// Sends 'l', then CR, then reads for "Locked". The echoes of the command characters are
-        /// read but not checked. The error string is set only when the port is closed.
+        /// read but not checked. Returns true only when "Locked" is read; otherwise the error
+        /// string says why.
         /// </summary>
         private bool SendLockCommand()
         {
@@ -493,12 +509,13 @@ namespace VisualStudio2010CVeOnDemand
                 // return.
                 if (tempStr.Contains("Locked"))
                 { return true; }
+                this.m_strErrorString = "Lock command error: no lock confirmation from " + CVeOnDemandSerialPort.PortName;
             }
             else
             {
                 this.m_strErrorString = "Lock command error: " + CVeOnDemandSerialPort.PortName + " is not open";
             }
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -706,9 +723,9 @@ namespace VisualStudio2010CVeOnDemand
 
         /// <summary>
         /// Limits the program name to 14 units, where each 'q' or 'Q' counts as 3 and any other
-        /// character as 1. For example, "Qqa" counts 3 + 3 + 1 = 7. Each time the running count is
-        /// over 14, one character is cut from the end of the text box. Setting Text here raises
-        /// this event again, which re-checks the shortened name.
+        /// character as 1. For example, "Qqa" counts 3 + 3 + 1 = 7. When the running count goes
+        /// over 14, the name is cut once, to the characters before that point. Setting Text here
+        /// raises this event again, which re-checks the shortened name.
         /// </summary>
         private void tbProgramName_TextChanged(object sender, EventArgs e)
         {
@@ -738,7 +755,8 @@ namespace VisualStudio2010CVeOnDemand
                         }
                         if (numChars > 14)
                         {
-                            tbProgramName.Text = tbProgramName.Text.Substring(0, tbProgramName.Text.Length - 1);
+                            tbProgramName.Text = progname.Substring(0, i);
+                            break;
                         }
                     }
                     // An empty or placeholder name sets the lock flag; a real name clears it.

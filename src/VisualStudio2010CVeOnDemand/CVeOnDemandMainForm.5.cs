@@ -28,17 +28,11 @@ public partial class CVeOnDemandMainForm : Form
                     if (fbdataStorage.SelectedPath.Length > 218)
                     {
                         MessageBox.Show("Path Length [" + fbdataStorage.SelectedPath + "] is longer than 218 character limit", "Maximum Path Length exceeded", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                     else
                     {
-                        // Choosing a new folder forces first-time sign-on again. The user must
-                        // confirm preferences before tabs other than 2 can be selected.
-                        if (this.m_strRootDataPath != fbdataStorage.SelectedPath)
-                        {
-                            this.m_bFirstTimeSignOn = true;
-                            this.btnPreferencesConfirm.Enabled = true;
-                        }
-
+                        string strPrevRootDataPath = this.m_strRootDataPath;
                         this.m_strRootDataPath = fbdataStorage.SelectedPath;
 
                         // The suffix is added only when the path does not already end with
@@ -60,6 +54,13 @@ public partial class CVeOnDemandMainForm : Form
                                 m_strRootDataPath += "\\CVe\\OnDemandReports";
                             }
                         }
+                        // Choosing a new folder forces first-time sign-on again. The user must
+                        // confirm preferences before tabs other than 2 can be selected.
+                        if (strPrevRootDataPath != this.m_strRootDataPath)
+                        {
+                            this.m_bFirstTimeSignOn = true;
+                            this.btnPreferencesConfirm.Enabled = true;
+                        }
                         // The three subfolders sit under CVe\OnDemandReports, as at start-up.
                         this.m_strDebugLogFileDir = this.m_strRootDataPath + "\\" + "DebugLogFiles";
                         this.m_strEncryptedReportFileDir = this.m_strRootDataPath + "\\" + "EncryptedDataFiles";
@@ -68,20 +69,21 @@ public partial class CVeOnDemandMainForm : Form
                         if (!StaticUtilityFunctions.CreateADirectory(m_strDebugLogFileDir))
                         {
                             MessageBox.Show(StaticUtilityFunctions.ErrorMessage, "Directory Creation Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            // Close() only asks the form to close and does not return. The code
-                            // after it still runs, so the next directory is still tried and the
-                            // paths are still handed to excelInterface.
+                            // Close() does not return by itself, so the handler returns after it.
                             this.Close();
+                            return;
                         }
                         if (!StaticUtilityFunctions.CreateADirectory(m_strEncryptedReportFileDir))
                         {
                             MessageBox.Show(StaticUtilityFunctions.ErrorMessage, "Directory Creation Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             this.Close();
+                            return;
                         }
                         if (!StaticUtilityFunctions.CreateADirectory(this.m_strSourceDataEncryptedReportFileDir))
                         {
                             MessageBox.Show(StaticUtilityFunctions.ErrorMessage, "Directory Creation Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             this.Close();
+                            return;
                         }
                         this.excelInterface.SourceDataDirectory = this.m_strSourceDataEncryptedReportFileDir;
                         this.excelInterface.EncryptedReportFileDir = this.m_strEncryptedReportFileDir;
@@ -170,6 +172,7 @@ public partial class CVeOnDemandMainForm : Form
             if (!IsGmailAvailable && !IsLocalEmailAvailable)
             {
                 bool bShowConfigAlert = false;
+                bool bClosing = false;
 
                 // Alert user that no email service is available
                 EmailConfigChoice EmailAlertForm = new EmailConfigChoice();
@@ -201,10 +204,12 @@ public partial class CVeOnDemandMainForm : Form
                     if (m_strDeviceID[0] == 'O' && !m_bO2MEnable)
                     {
                         this.Close();
+                        bClosing = true;
                     }
                     else if(this.excelInterface.MUnitPELNELINBackupEnable)
                     {
                         this.Close();
+                        bClosing = true;
                     }
                 }
                 else if (EmailAlertForm.m_bConfigure)
@@ -219,6 +224,7 @@ public partial class CVeOnDemandMainForm : Form
                             if ((m_strDeviceID[0] == 'O' || this.excelInterface.MUnitPELNELINBackupEnable) && !m_bO2MEnable)
                             {
                                 this.Close();
+                                bClosing = true;
                             }
                         }
                         else
@@ -230,6 +236,7 @@ public partial class CVeOnDemandMainForm : Form
                             if (!IsLocalEmailAvailable && m_strDeviceID[0] == 'O' && !m_bO2MEnable)
                             {
                                 this.Close();
+                                bClosing = true;
                             }
                             else if (!IsLocalEmailAvailable && (m_strDeviceID[0] == 'M' || m_bO2MEnable))
                             {
@@ -246,6 +253,11 @@ public partial class CVeOnDemandMainForm : Form
                     this.btnLocalEmailClientConfigure.Enabled = true; //we want user to be able to change settings again
                 }
                 EmailAlertForm.Dispose();
+                // A closing form starts no report.
+                if (bClosing)
+                {
+                    return;
+                }
             }
 
             // The order of steps matters. The states are set and the old worksheets are cleaned up
@@ -287,11 +299,10 @@ public partial class CVeOnDemandMainForm : Form
             int iReadCount = 0;
 
             // BytesToRead is a byte count, but Read fills chars after encoding, so it may return
-            // fewer chars than that. The loop still enqueues iReadCount entries, and any slot not
-            // filled stays '\0'.
+            // fewer chars than that. Only the chars Read returns are enqueued.
             iReadCount = CVeOnDemandSerialPort.BytesToRead;
             Char[] Buf = new Char[iReadCount];
-            CVeOnDemandSerialPort.Read(Buf, 0, iReadCount);
+            iReadCount = CVeOnDemandSerialPort.Read(Buf, 0, iReadCount);
             for (int i = 0; i < iReadCount; i++)
             {
                 inputQueue.Enqueue(Buf[i]);
@@ -458,11 +469,20 @@ public partial class CVeOnDemandMainForm : Form
                         {
                             String tmpString8;
                             // "{0,8}" pads on the left to at least 8 chars. For example, "1234"
-                            // becomes "    1234". CopyTo takes exactly 8 chars, so an input longer
-                            // than 8 throws ArgumentOutOfRangeException.
-                            tmpString8 = String.Format("{0,8}", dlgpassword.PELNELINStartingCycleCount);
-                            tmpString8.CopyTo(0, CVeDeviceInfo.StartingCycleCount, 0, 8);
-                            this.m_bUpdateStartingCyclesCount = true;
+                            // becomes "    1234". CopyTo takes exactly 8 chars, so a count longer
+                            // than 8 is refused rather than cut.
+                            if (dlgpassword.PELNELINStartingCycleCount.Length > 8)
+                            {
+                                m_strErrorString = "ERROR: Pass Code starting cycle count is longer than 8 characters";
+                                MessageBox.Show(m_strErrorString, "Pass Code Starting Cycle Count Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                this.m_bUpdateStartingCyclesCount = false;
+                            }
+                            else
+                            {
+                                tmpString8 = String.Format("{0,8}", dlgpassword.PELNELINStartingCycleCount);
+                                tmpString8.CopyTo(0, CVeDeviceInfo.StartingCycleCount, 0, 8);
+                                this.m_bUpdateStartingCyclesCount = true;
+                            }
                         }
                         else
                         {
@@ -482,10 +502,11 @@ public partial class CVeOnDemandMainForm : Form
 
         private void tabCVeOnDemand_Selecting(object sender, TabControlCancelEventArgs e)
         {
-            // Until preferences are confirmed, every tab change is sent back to tab 2. The
-            // requested selection is not cancelled through e.
+            // Until preferences are confirmed, every tab change is sent back to tab 2. A
+            // selection of another tab is cancelled through e.
             if (m_bFirstTimeSignOn)
             {
+                e.Cancel = (e.TabPageIndex != 2);
                 tabCVeOnDemand.SelectTab(2);
                 return;
             }
@@ -744,10 +765,10 @@ public partial class CVeOnDemandMainForm : Form
                     }
                 }
             }
-            catch (Exception )
+            catch (Exception ex)
             {
-
-                return false;
+                // The settings were read and saved encrypted; only the clear text file is left.
+                m_strErrorString = ex.Message;
             }
             return true;
         }

@@ -126,6 +126,66 @@ namespace VisualStudio2010CVeOnDemand.Tests
         }
 
         [Fact]
+        public void MouldDataWithAQOrAnExclamationMarkIsRefusedForTheDevice()
+        {
+            Ui.Run(() =>
+            {
+                CVeOnDemandMainForm f = Open();
+                Assert.True((bool)Ui.Call(f, "DoesActualNumberOfBytesOverflow", "Quality Cap".PadLeft(20).ToCharArray(), 20));
+                Assert.True((bool)Ui.Call(f, "DoesActualNumberOfBytesOverflow", "Hi! Moulds".PadLeft(30).ToCharArray(), 30));
+
+                Control<TextBox>(f, "tbMoldID").Text = "T4711";
+                Control<TextBox>(f, "tbCustomer").Text = "Acme Plastics";
+                foreach (string strPart in new[] { "Housing Cover", "Quality Cap" })
+                {
+                    Control<TextBox>(f, "tbPartName").Text = strPart;
+                    Ui.Call(f, "UpdateTestParameterStructWithGUI");
+                    Assert.Equal(strPart == "Housing Cover", (bool)Ui.Call(f, "ConstructCustomDataBuffer"));
+                }
+                Close(f);
+            });
+        }
+
+        [Fact]
+        public void AMissingLockConfirmationIsALockFailure()
+        {
+            Ui.Run(() =>
+            {
+                CVeOnDemandMainForm f = Open();
+                Assert.False((bool)Ui.Call(f, "SendLockCommand"));
+                Close(f);
+            });
+        }
+
+        [Fact]
+        public void AMouldIDLongerThanItsFieldIsCut()
+        {
+            Ui.Run(() =>
+            {
+                CVeOnDemandMainForm f = Open();
+                Control<TextBox>(f, "tbMoldID").Text = "T4711QQ";
+                Assert.True((bool)Ui.Call(f, "HasMoldNumberBeenEntered"));
+                Assert.Equal("T4711Q", Control<TextBox>(f, "tbMoldID").Text);
+                Close(f);
+            });
+        }
+
+        [Fact]
+        public void AReplyWithoutTheKeyGivesNoValue()
+        {
+            Ui.Run(() =>
+            {
+                CVeOnDemandMainForm f = Open();
+                object[] intArgs = { "Battery Level:", "DeviceID: M0001234\r\n>", 0 };
+                Assert.False((bool)Ui.Call(f, "FindIntegerInString", intArgs));
+                object[] strArgs = { "Version:", "DeviceID: M0001234\r\n>", "" };
+                Assert.False((bool)Ui.Call(f, "FindStringValueInString", strArgs));
+                Assert.Equal("", strArgs[2]);
+                Close(f);
+            });
+        }
+
+        [Fact]
         public void StartLoadsTheTemplateTextsAndSaveEnablesGetCVeData()
         {
             Ui.Run(() =>
