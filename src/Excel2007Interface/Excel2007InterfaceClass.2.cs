@@ -194,12 +194,6 @@ namespace Excel2007Interface
 
                 return RegistryAccessReturnValues.REGISTRY_ACCESS_ERROR;
             }
-            finally
-            {
-                if (PWDKey != null) { PWDKey.Close(); }
-                if (CVeKey != null) { CVeKey.Close(); }
-                if (HKLMSoftwareKey != null) { HKLMSoftwareKey.Close(); }
-            }
 
 
             // Reached both when the keys already existed and when they were just created.

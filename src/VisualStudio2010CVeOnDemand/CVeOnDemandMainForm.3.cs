@@ -623,7 +623,7 @@ namespace VisualStudio2010CVeOnDemand
                          }
 
                          // The text is cut once, to the chars that fit.
-                         if (bytesAssigned > 9)
+                         if (bytesAssigned > 10)
                          {
                              tbMoldID.Text = strText.Substring(0, i);
                              break;

@@ -425,14 +425,14 @@ namespace VisualStudio2010CVeOnDemand
 		private System.String[] ParseEmailAddresses( System.String strEmail )
 		{
 			System.String[] destArray = new System.String[ 10 ];
-			System.Int32 iC = 0;
+			System.Int32 iC = -1;
 			System.Int32 iRet = 0;
 			System.Int32 iLen = strEmail.Length;
 			if ( iLen > 0 )
 			{
 				do
 				{
-					int iStart = (iC > 0) ? iC + 1 : iC;
+					int iStart = iC + 1;
 					iC = strEmail.IndexOf( ';', iStart );
 					if ( iC == -1 )
 					{
