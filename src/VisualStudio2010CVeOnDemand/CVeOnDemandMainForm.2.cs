@@ -3735,8 +3735,13 @@ namespace VisualStudio2010CVeOnDemand
                             tbSummaryStatus.Text = tempStr;
                             MessageBox.Show(tempStr, "Operation Status", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
+                            // No report was made, so END_TASK's confirmation is not shown.
+                            CleanupResourcesAfterProcessing(true);
+                            cbXLSPDFFileType.Enabled = true;
+                            btnGetCVeData.Enabled = true;
+                            btnGetCVeData2.Enabled = true;
                             prevOpState = currentOpState;
-                            currentOpState = CVeODStates.END_TASK;
+                            currentOpState = CVeODStates.DO_NOTHING;
                         }
                         CVeOnDemandTimer.Start();
                     }
