@@ -24,7 +24,7 @@ namespace VisualStudio2010CVeOnDemand
             {
                 numDrives = 0;
                 oldDriveList.Clear();
-                oldDriveList = currentDriveList;
+                oldDriveList.AddRange(currentDriveList);
                 currentDriveList.Clear();
 
                 DriveInfo[] allDrives = DriveInfo.GetDrives();

@@ -304,7 +304,7 @@ namespace VisualStudio2010CVeOnDemand
                         return false;
                     }
                 }
-                if (iNumRows >= 65535)
+                if (strRowFieldValue.Trim() != strKeyString)
                 {
                     m_strErrorMessage = "DiscoverNumberOfRows Error: Search exceeded 65535 row maximum limit";
                     return false;
@@ -835,7 +835,7 @@ namespace VisualStudio2010CVeOnDemand
         /// Return the excel version given a key. If key does not exist in the registry then workbooks do not have
         /// a vba project
         /// </summary>
-        /// <param name="iExcelVersion">1, 2,3 ,4 if version key exists, -1 on error</param>
+        /// <param name="iExcelVersion">1, 2,3 ,4 if version key exists (4 for Excel 2010 and later: 14, 15, 16), -1 on error</param>
         /// <returns></returns>
         public static bool GetExcelVersion(ref int iExcelVersion)
         {
@@ -849,7 +849,7 @@ namespace VisualStudio2010CVeOnDemand
             Regex rx2007XP = new Regex(@"[8-9]$|[1]0$");
             Regex rx2002 = new Regex(@"[11]$");
             Regex rx2003 = new Regex(@"[12]$");
-            Regex rx2010 = new Regex(@"[14]$");
+            Regex rx2010 = new Regex(@"1[4-6]$");
             try
             {
                 rKey = Registry.ClassesRoot.OpenSubKey(strKey,false);
@@ -861,6 +861,7 @@ namespace VisualStudio2010CVeOnDemand
                 }
 
                 strValue = (string)rKey.GetValue(strSubKey);
+                rKey.Close();
                 if (rx2007XP.IsMatch(strValue))
                 {
                     iExcelVersion = 1;
@@ -999,6 +1000,7 @@ namespace VisualStudio2010CVeOnDemand
                         }
                     }
                 }
+                ReleaseWorkSheetObject(ref wkSheet);
             }
             catch (Exception ex)
             {

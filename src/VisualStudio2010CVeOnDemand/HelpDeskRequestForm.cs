@@ -58,8 +58,9 @@ namespace VisualStudio2010CVeOnDemand
             btnHelpDeskCancel.Text = CVeLanguages.HelpDeskFormCancelButtonlabel;
             btnRequestHelp.Text = CVeLanguages.HelpDeskFormSendButtonLabel;
 
-            // Focus is asked for on Cancel, since Send may still be disabled.
-            btnHelpDeskCancel.Focus();
+            // Cancel is made the active control, so it has the focus when the dialog is shown,
+            // since Send may still be disabled.
+            ActiveControl = btnHelpDeskCancel;
 
         } // end of constructor form HelpDeskRequestForm
 

@@ -473,20 +473,22 @@ namespace VisualStudio2010CVeOnDemand {
             StartIndicatorPanelThread();
             btnTestShortForm.Enabled = false;
             MailMessage myMessage = null;
-            if (cbPELNELINMailSystem.CheckState == CheckState.Checked) {
-                // Vendor-mail mode sends from the vendor sender address to the user's own address;
-                // local mode sends from and to the entered address.
-                myMessage = new MailMessage(exInter.PELNELINEmailSenderAddr, tbEmailAddrShortForm.Text, "PELNELIN Email Test", "Loop Test");
-            } else
-            {
-                myMessage = new MailMessage(tbEmailAddrShortForm.Text, tbEmailAddrShortForm.Text, "Self Test Email", "Loop Test");
-            }
-            myMessage.IsBodyHtml = false;
-            myMessage.BodyEncoding = System.Text.Encoding.ASCII;
-            myMessage.SubjectEncoding = System.Text.Encoding.ASCII;
             try
             {
                 smtpUser = null;
+                // MailMessage throws on an address of invalid format; that lands in the outer
+                // catch, which closes the panel.
+                if (cbPELNELINMailSystem.CheckState == CheckState.Checked) {
+                    // Vendor-mail mode sends from the vendor sender address to the user's own address;
+                    // local mode sends from and to the entered address.
+                    myMessage = new MailMessage(exInter.PELNELINEmailSenderAddr, tbEmailAddrShortForm.Text, "PELNELIN Email Test", "Loop Test");
+                } else
+                {
+                    myMessage = new MailMessage(tbEmailAddrShortForm.Text, tbEmailAddrShortForm.Text, "Self Test Email", "Loop Test");
+                }
+                myMessage.IsBodyHtml = false;
+                myMessage.BodyEncoding = System.Text.Encoding.ASCII;
+                myMessage.SubjectEncoding = System.Text.Encoding.ASCII;
                 try
                 {
                     // Int32.Parse throws on a non-numeric port, and SmtpClient throws on a port
@@ -508,6 +510,7 @@ namespace VisualStudio2010CVeOnDemand {
                 catch (Exception exSmtp)
                 {
                     emailTimeout.Enabled = false;
+                    btnTestShortForm.Enabled = true;
                     IndicatorPanel.m_strMessage = "Response: " + exSmtp.Message;
                     IndicatorPanel.UpdateGUI();
                     IndicatorPanel.Update();
@@ -527,10 +530,12 @@ namespace VisualStudio2010CVeOnDemand {
             }
             catch (Exception except)
             {
-                // smtpUser is set here because the inner block returns whenever it cannot be
-                // built.
-                smtpUser.SendAsyncCancel();
+                // smtpUser is still null when the message could not be built; otherwise it is set,
+                // because the inner block returns whenever it cannot be built.
+                if (smtpUser != null)
+                    smtpUser.SendAsyncCancel();
                 emailTimeout.Enabled = false;
+                btnTestShortForm.Enabled = true;
                 IndicatorPanel.m_strMessage = "Response: " + except.Message;
                 IndicatorPanel.UpdateGUI();
                 IndicatorPanel.Update();

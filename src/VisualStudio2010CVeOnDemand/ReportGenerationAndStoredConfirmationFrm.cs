@@ -58,7 +58,7 @@ namespace VisualStudio2010CVeOnDemand
             catch (System.Exception)
             {
 
-                MessageBox.Show("Error attempting to identify: " + m_strStoredPath + " as a file", "File Identification Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Error attempting to identify: " + m_strReportName + " as a file", "File Identification Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -86,6 +86,7 @@ namespace VisualStudio2010CVeOnDemand
                     // argument.
                     pdfOpen.StartInfo.Arguments = "\"" + m_strReportName + "\"";
                     pdfOpen.Start();
+                    pdfOpen.Dispose();
                 }
                 catch (Exception ex)
                 {
@@ -107,6 +108,7 @@ namespace VisualStudio2010CVeOnDemand
                     excelOpen.StartInfo.FileName = "excel.exe";
                     excelOpen.StartInfo.Arguments = "\"" + m_strReportName + "\"";
                     excelOpen.Start();
+                    excelOpen.Dispose();
                 }
                 catch (Exception ex)
                 {

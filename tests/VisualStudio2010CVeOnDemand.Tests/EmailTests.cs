@@ -82,5 +82,37 @@ namespace VisualStudio2010CVeOnDemand.Tests
             xi.IsPingComplete(ref strMessage, ref bSuccessful, ref bComplete);
             Assert.False(bComplete && bSuccessful);
         }
+
+        /// <summary>
+        /// The e-mail settings form's Test with an address of invalid format reports it, stops its timeout and lets
+        /// the user try again.
+        /// </summary>
+        [Fact]
+        public void SettingsTestWithAnInvalidAddressEndsAndAllowsARetry()
+        {
+            Ui.Run(() =>
+            {
+                LocalEmailClientShortConfigForm f = new LocalEmailClientShortConfigForm();
+                try
+                {
+                    f.m_bUsePELNELINGmail = false;
+                    f.m_strEmailAddress = "reports.localhost";
+                    f.m_strUserName = "reports";
+                    f.m_strEmailPassword = "secret";
+                    f.m_strExchangeServerName = "localhost";
+                    f.m_strPortNumber = Ui.FreePort().ToString();
+                    f.UpdateGUI();
+                    f.Show();
+                    Ui.Call(f, "btnTestShortForm_Click", null, EventArgs.Empty);
+                    Assert.True(Ui.Get<System.Windows.Forms.Button>(f, "btnTestShortForm").Enabled);
+                    Assert.False(Ui.Get<System.Windows.Forms.Timer>(f, "emailTimeout").Enabled);
+                }
+                finally
+                {
+                    f.Close();
+                    f.Dispose();
+                }
+            });
+        }
     }
 }

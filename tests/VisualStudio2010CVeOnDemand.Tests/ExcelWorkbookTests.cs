@@ -84,5 +84,29 @@ namespace VisualStudio2010CVeOnDemand.Tests
             Assert.Equal(4, iVersion);
             Assert.Equal(ExcelVersionValues.EXCEL_2010, new Excel2007InterfaceClass().GetExcelVersion());
         }
+
+        /// <summary>
+        /// Excel 2013 and 2016 (and later, which register as 16) take HasVBProject's Excel 2007-and-later branch.
+        /// </summary>
+        [Fact]
+        public void RegisteredExcel2013Or2016IsSeenAsExcel2010OrLater()
+        {
+            Microsoft.Win32.RegistryKey rKey = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(@"Excel.Application\CurVer");
+            try
+            {
+                foreach (string strCurVer in new[] { "Excel.Application.15", "Excel.Application.16" })
+                {
+                    rKey.SetValue("", strCurVer);
+                    int iVersion = -1;
+                    Assert.True(ExcelFunctions.GetExcelVersion(ref iVersion), ExcelFunctions.ErrorMessage);
+                    Assert.Equal(4, iVersion);
+                }
+            }
+            finally
+            {
+                rKey.SetValue("", "Excel.Application.14");
+                rKey.Close();
+            }
+        }
     }
 }
