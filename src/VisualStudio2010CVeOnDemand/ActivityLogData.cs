@@ -174,6 +174,9 @@ namespace VisualStudio2010CVeOnDemand
 
                 }
 
+                // From here on the matrix is the 13-column layout.
+                m_iNumCols = m_iNumColumnsNew;
+
                 // Reverses the row order so that the row copied into m_sMostCurrentRow below comes
                 // from the new first row.
                 if (!StaticUtilityFunctions.ReverseActivityLogRows(ref m_sNewActivityLogMatrix, m_iNumRows, m_iNumCols))

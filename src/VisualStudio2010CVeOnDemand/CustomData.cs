@@ -150,6 +150,7 @@ namespace VisualStudio2010CVeOnDemand
                                         m_arraySDCD[iDCounter].m_sCustomDataGrid[iRowIndex, m_arraySDCD[iDCounter].m_iCols] = m_strExistingDataArray[iRowIndex, iColIndex];
                                     }
                                     m_arraySDCD[iDCounter].m_iCols++;
+                                    m_arraySDCD[iDCounter].m_strDeviceID = m_strExistingDataArray[1, iColIndex];
                                 }
                             }
                             // The list is replaced with the edited array so the next ID's pass
@@ -452,8 +453,9 @@ namespace VisualStudio2010CVeOnDemand
 
                 m_strEndColumn = StaticUtilityFunctions.GetLastExcelColumn(m_iNumColumns + 1);
 
+                // Reports before version 155 have 8 rows, so only the object's own rows are written.
                 if (!ExcelFunctions.WriteDataArray(iWorkBookIndex, "Activity Log", m_strExistingDataArray, "B", m_strEndColumn,
-                                    5, 11, m_iNumColumns))
+                                    5, m_iNumRows, m_iNumColumns))
                 {
                     m_strErrorMessage = "WriteCustomData Error: " + ExcelFunctions.ErrorMessage;
                     return false;
@@ -499,13 +501,11 @@ namespace VisualStudio2010CVeOnDemand
                 }
 
                 string strTemp = string.Empty;
-                if (version >= 155)
+                // Reports of every version keep their column count in Calculations!BF2.
+                if (!ExcelFunctions.ReadSingleCell(iWorkBookIndex, "Calculations", "BF2", ref strTemp))
                 {
-                    if (!ExcelFunctions.ReadSingleCell(iWorkBookIndex, "Calculations", "BF2", ref strTemp))
-                    {
-                        m_strErrorMessage = "ReadCustomData Error: " + ExcelFunctions.ErrorMessage;
-                        return false;
-                    }
+                    m_strErrorMessage = "ReadCustomData Error: " + ExcelFunctions.ErrorMessage;
+                    return false;
                 }
                 // A blank, negative, non-numeric or over-65535 value fails here and aborts the
                 // read.

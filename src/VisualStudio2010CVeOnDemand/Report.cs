@@ -83,6 +83,7 @@ namespace VisualStudio2010CVeOnDemand
                     if (!ExcelFunctions.ReadSingleCell(m_iWorkBookNumber, "LOG", "A2", ref m_strVersion))
                     {
                         m_strErrorMessage = "ImportAllData Error: File[" + m_strFilePath + "]" + ExcelFunctions.ErrorMessage;
+                        ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                         return false;
                     }
                 }
@@ -91,6 +92,7 @@ namespace VisualStudio2010CVeOnDemand
                     if (!ExcelFunctions.ReadSingleCell(m_iWorkBookNumber, "Activity Log", "A2", ref m_strVersion))
                     {
                         m_strErrorMessage = "ImportAllData Error: File[" + m_strFilePath + "]" + ExcelFunctions.ErrorMessage;
+                        ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                         return false;
                     }
                 }
@@ -101,6 +103,7 @@ namespace VisualStudio2010CVeOnDemand
                 if (!StaticUtilityFunctions.ConvertVersionStringToInt(m_strVersion, ref iVersion))
                 {
                     m_strErrorMessage = "ImportAllData Error: File[" + m_strFilePath + "]" + StaticUtilityFunctions.ErrorMessage;
+                    ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                     return false;
                 }
 
@@ -113,6 +116,7 @@ namespace VisualStudio2010CVeOnDemand
                     if (!m_sSettingsData.ReadAllSettingsData(m_iWorkBookNumber))
                     {
                         m_strErrorMessage = "ImportAllData Error: File[" + m_strFilePath + "]" + m_sSettingsData.ErrorMessage;
+                        ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                         return false;
                     }
                 }
@@ -126,6 +130,7 @@ namespace VisualStudio2010CVeOnDemand
                 if (!m_sCustomData.ReadCustomData(m_iWorkBookNumber))
                 {
                     m_strErrorMessage = "ImportAllData Error: File[" + m_strFilePath + "]" + m_sCustomData.ErrorMessage;
+                    ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                     return false;
                 }
 
@@ -140,6 +145,7 @@ namespace VisualStudio2010CVeOnDemand
                     if (!m_sCustomData.SortDataGrids())
                     {
                         m_strErrorMessage = "ImportAllData Error: " + m_sCustomData.ErrorMessage;
+                        ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                         return false;
                     }
                 }
@@ -152,6 +158,7 @@ namespace VisualStudio2010CVeOnDemand
                 if (!m_sActivityLogData.ReadActivityLogMatrix(m_iWorkBookNumber, bIsXLSXFile))
                 {
                     m_strErrorMessage = "ImportAllData Error: File[" + m_strFilePath + "]" + m_sActivityLogData.ErrorMessage;
+                    ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                     return false;
                 }
 
@@ -160,6 +167,7 @@ namespace VisualStudio2010CVeOnDemand
                 if (!m_sSessionData.ReadSessionData(m_iWorkBookNumber))
                 {
                     m_strErrorMessage = "ImportAllData Error: File[" + m_strFilePath + "]" + m_sSessionData.ErrorMessage;
+                    ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                     return false;
                 }
 
@@ -177,6 +185,9 @@ namespace VisualStudio2010CVeOnDemand
             catch (Exception e)
             {
                 m_strErrorMessage = "ImportAllData Error: " + e.Message;
+                // The index stays -1 when the throw came before the workbook was opened.
+                if (m_iWorkBookNumber >= 0)
+                    ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                 return false;
             }
 
@@ -239,6 +250,7 @@ namespace VisualStudio2010CVeOnDemand
                     if (!m_sSettingsData.WriteAllSettingsData(m_iWorkBookNumber))
                     {
                         m_strErrorMessage = "WriteAllData Error: " + m_sSettingsData.ErrorMessage;
+                        ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                         return false;
                     }
                 }
@@ -250,6 +262,7 @@ namespace VisualStudio2010CVeOnDemand
                     if (!m_sCustomData.WriteCustomData(dtCurrent, m_iWorkBookNumber))
                     {
                         m_strErrorMessage = "WriteAllData Error: " + m_sCustomData.ErrorMessage;
+                        ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                         return false;
                     }
                 }
@@ -261,6 +274,7 @@ namespace VisualStudio2010CVeOnDemand
                     if (!m_sActivityLogData.WriteActivityLogMatrix(dtCurrent, m_iWorkBookNumber))
                     {
                         m_strErrorMessage = "WriteAllData Error: " + m_sActivityLogData.ErrorMessage;
+                        ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                         return false;
                     }
                 }
@@ -272,6 +286,7 @@ namespace VisualStudio2010CVeOnDemand
                     if (!m_sSessionData.WriteSessionData(m_iWorkBookNumber))
                     {
                         m_strErrorMessage = "WriteAllData Error: " + m_sSessionData.ErrorMessage;
+                        ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                         return false;
                     }
                 }
@@ -292,6 +307,7 @@ namespace VisualStudio2010CVeOnDemand
                 catch (Exception e)
                 {
                     m_strErrorMessage = "WriteAllData Error: " + e.Message;
+                    ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                     return false;
                 }
 
@@ -299,6 +315,7 @@ namespace VisualStudio2010CVeOnDemand
                 if (!ExcelFunctions.DeleteAllVBACodeInReport(m_iWorkBookNumber))
                 {
                     m_strErrorMessage = "WriteAllData Error: " + ExcelFunctions.ErrorMessage;
+                    ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                     return false;
                 }
 
@@ -306,6 +323,7 @@ namespace VisualStudio2010CVeOnDemand
                 if (!ExcelFunctions.ProtectWorkBook(m_iWorkBookNumber))
                 {
                     m_strErrorMessage = "WriteAllData Error: " + ExcelFunctions.ErrorMessage;
+                    ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                     return false;
                 }
 
@@ -313,6 +331,7 @@ namespace VisualStudio2010CVeOnDemand
                 if (!ExcelFunctions.SaveWorkBook(m_iWorkBookNumber, ref m_strFilePath, ref m_strPDFFilePath))
                 {
                     m_strErrorMessage = "WriteAllData Error: " + ExcelFunctions.ErrorMessage;
+                    ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                     return false;
                 }
 
@@ -320,6 +339,7 @@ namespace VisualStudio2010CVeOnDemand
                 if (!ExcelFunctions.SaveDocuments(m_iWorkBookNumber, m_strFilePath, m_strPDFFilePath))
                 {
                     m_strErrorMessage = "WriteAllData Error: " + ExcelFunctions.ErrorMessage;
+                    ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                     return false;
                 }
                 
@@ -333,6 +353,7 @@ namespace VisualStudio2010CVeOnDemand
             catch (Exception e)
             {
                 m_strErrorMessage = "WriteAllData Error: " + e.Message;
+                ExcelFunctions.CloseWorkBook(m_iWorkBookNumber);
                 return false;
             }
 

@@ -521,12 +521,12 @@ namespace VisualStudio2010CVeOnDemand
                 int iMostRecentReportIndex = -1;
                 for (int iRpt = 0; iRpt < rptsMatched.Length; iRpt++)
                 {
-                    // There is no break here, so the last match wins. In most-recent-first order
-                    // that is the oldest matching report, unlike the session step, which takes the
-                    // newest.
+                    // The loop stops at the first match, so, as in the session step, the settings
+                    // come from the newest report that has this ID.
                     if (rptsMatched[iRpt].MoldPartNameID == strDeviceID)
                     {
                         iMostRecentReportIndex = iRpt;
+                        break;
                     }
 
                 }
@@ -571,9 +571,8 @@ namespace VisualStudio2010CVeOnDemand
             if (!bFilesExist)
                 return true;
 
-            // Excel must be running before any report is read or written. Every early return below
-            // leaves the instance running, because the exit call is reached only after a
-            // successful write.
+            // Excel must be running before any report is read or written. Each later failure
+            // exits the instance before it returns.
             if (!InitializeExcelApplicationInstance())
             {
                 // The message is appended to with +=, so the text set by
@@ -585,6 +584,7 @@ namespace VisualStudio2010CVeOnDemand
             if (!ImportOldReports())
             {
                 m_strErrorMessage += ": Error Importing Old Report Files";
+                ExitExcelApplicationInstance();
                 return false;
             }
 
@@ -593,12 +593,14 @@ namespace VisualStudio2010CVeOnDemand
             if (!MakeMoldPartNameIDDirectories())
             {
                 m_strErrorMessage = "ParseOldCustomerReports Error: " + m_strErrorMessage;
+                ExitExcelApplicationInstance();
                 return false;
             }
 
             if (!WriteNewReports())
             {
                 m_strErrorMessage = "ParseOldCustomerReports Error: " + m_strErrorMessage;
+                ExitExcelApplicationInstance();
                 return false;
             }
 

@@ -176,8 +176,7 @@ namespace VisualStudio2010CVeOnDemand
                 strPackage += m_stReportData.m_lNumActivityLogRows;
 
                 // The activity log tag is written only when both counts are nonzero. The reader
-                // returns false when that tag's value is empty, so a zero-sized log cannot be read
-                // back.
+                // takes a missing or empty value as an empty log when a count is zero.
                 if ((m_stReportData.m_lNumActivityLogColumns != 0) && (m_stReportData.m_lNumActivityLogRows != 0))
                 {
                     strPackage += m_strActivityLogArrayTitle;
@@ -200,7 +199,7 @@ namespace VisualStudio2010CVeOnDemand
                 strPackage += m_strCustomDataRowsTitle;
                 strPackage += m_stReportData.m_lCustomDataArrayRows;
                 // As with the activity log, the custom data tag is omitted when either count is
-                // zero, and the reader then reports missing custom data.
+                // zero, and the reader then takes the custom data as empty.
                 if ((m_stReportData.m_lCustomDataArrayCols != 0) && (m_stReportData.m_lCustomDataArrayRows != 0))
                 {
                     strPackage += m_strCustomDataTitle;
@@ -374,13 +373,14 @@ namespace VisualStudio2010CVeOnDemand
                 // Every cell is followed by '~', so trimming it keeps the split from producing a
                 // trailing empty element.
                 string strActivityLog = str2DActivityLog.Trim('~');
-                if (strActivityLog == string.Empty)
+                nSessionItemCount = checked(m_stReportData.m_lNumActivityLogColumns * m_stReportData.m_lNumActivityLogRows);
+                // A zero-sized log is written without its tag, so only a log with cells needs data.
+                if ((strActivityLog == string.Empty) && (nSessionItemCount != 0))
                 {
                     MessageBox.Show("No Activity Log data detected in Encrypted file", "Activity Log Content Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
-                string[] strArrActivLog = strActivityLog.Split('~');
-                nSessionItemCount = checked(m_stReportData.m_lNumActivityLogColumns * m_stReportData.m_lNumActivityLogRows);
+                string[] strArrActivLog = (strActivityLog == string.Empty) ? new string[0] : strActivityLog.Split('~');
                 if (strArrActivLog.Length != nSessionItemCount)
                 {
                     m_strErrorMessage = "Number of elements computed: " + nSessionItemCount.ToString() + " is not consistent with the number of elements read: " + strArrActivLog.Length.ToString();
@@ -403,13 +403,14 @@ namespace VisualStudio2010CVeOnDemand
                 // ends at the next '[', which is where [NumberOfChecksums] begins.
                 string strCustomData = GetCD(m_strCustomDataTitle, strCombinedDataString, ref findFlag).Trim();
                 string strData = strCustomData.Trim('~');
-                if (strData == string.Empty)
+                nSessionItemCount = checked(m_stReportData.m_lCustomDataArrayCols * m_stReportData.m_lCustomDataArrayRows);
+                // Zero-sized custom data is written without its tag, as the activity log is.
+                if ((strData == string.Empty) && (nSessionItemCount != 0))
                 {
                     MessageBox.Show("No Custom Data matrix detected in Encrypted file", "Custom Data Content Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
-                string[] strArrData = strData.Split('~');
-                nSessionItemCount = checked(m_stReportData.m_lCustomDataArrayCols * m_stReportData.m_lCustomDataArrayRows);
+                string[] strArrData = (strData == string.Empty) ? new string[0] : strData.Split('~');
                 if (strArrData.Length != nSessionItemCount)
                 {
                     m_strErrorMessage = "Number of elements computed: " + nSessionItemCount.ToString() + " is not consistent with the number of elements read: " + strArrData.Length.ToString();

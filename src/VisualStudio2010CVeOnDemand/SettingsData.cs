@@ -58,8 +58,8 @@ namespace VisualStudio2010CVeOnDemand
         private int m_iMaintenanceInterval = 0;
         private int m_iStartingCycleCount = 0;
         /// <summary>
-        /// Each numeric setting has both its raw cell text and a parsed value. Reading fills both,
-        /// while writing uses only the text.
+        /// Each numeric setting has both its raw cell text and a parsed value. Reading and the
+        /// property setters fill both, while writing uses only the text.
         /// </summary>
         private string m_strTargetActivity = String.Empty;
         private string m_strTargetCycleTime = String.Empty;
@@ -264,7 +264,7 @@ namespace VisualStudio2010CVeOnDemand
                 //Voice of the Machine Settings File Write
                 ExcelFunctions.WriteStringToSingleCell(iWorkBookIndex, m_strWorkSheetName, m_strTargetActivity, m_strTargetActivityLocation);
                 // The numeric settings are written from their string copies, which hold the text
-                // last read from the sheet, not from the parsed double or int fields.
+                // last read from the sheet or last set through the numeric properties.
                 ExcelFunctions.WriteStringToSingleCell(iWorkBookIndex, m_strWorkSheetName, m_strTargetCycleTime, m_strTargetCycleTimeLocation);
                 ExcelFunctions.WriteStringToSingleCell(iWorkBookIndex, m_strWorkSheetName, m_strMaintenanceRequirement, m_strMaintenanceRequirementLocation);
                 ExcelFunctions.WriteStringToSingleCell(iWorkBookIndex, m_strWorkSheetName, m_strMaintenanceInterval, m_strMaintenanceIntervalLocation);
@@ -314,28 +314,28 @@ namespace VisualStudio2010CVeOnDemand
         }//end MoldID
 
         /// <summary>
-        /// This value comes from the parsed cell. Setting it changes only the double and not the
-        /// text that WriteAllSettingsData puts back into the sheet.
+        /// This value comes from the parsed cell. Setting it also sets the text that
+        /// WriteAllSettingsData puts back into the sheet.
         /// </summary>
         public double TargetActivity
         {
             get { return m_dblTargetActivity; }
-            set { m_dblTargetActivity = value; }
+            set { m_dblTargetActivity = value; m_strTargetActivity = value.ToString(); }
         }//end TargetActivity
         public double TargetCycleTime
         {
             get { return m_dblTargetCycleTime; }
-            set { m_dblTargetCycleTime = value; }
+            set { m_dblTargetCycleTime = value; m_strTargetCycleTime = value.ToString(); }
         }//end TargetCycleTime
         public int MaintenanceRequirement
         {
             get { return m_iMaintenanceRequirement; }
-            set { m_iMaintenanceRequirement = value; }
+            set { m_iMaintenanceRequirement = value; m_strMaintenanceRequirement = value.ToString(); }
         }//end MaintenaceRequirement
         public int MaintenanceInterval
         {
             get { return m_iMaintenanceInterval; }
-            set { m_iMaintenanceInterval = value; }
+            set { m_iMaintenanceInterval = value; m_strMaintenanceInterval = value.ToString(); }
         }//end MaintenanceInterval
 
         /// <summary>
@@ -345,7 +345,7 @@ namespace VisualStudio2010CVeOnDemand
         public int StartingCycleCount
         {
             get { return m_iStartingCycleCount; }
-            set { m_iStartingCycleCount = value; }
+            set { m_iStartingCycleCount = value; m_strStartingCycleCount = value.ToString(); }
         }//end StartingCycleCount
 
         public string GUIVersion

@@ -174,6 +174,124 @@ namespace VisualStudio2010CVeOnDemand.Tests
         }
 
         [Fact]
+        public void OldLayoutActivityLogIsReadAsThirteenColumnsAndWrittenBack()
+        {
+            string strDir = ExcelWorkbookTests.NewFolder(), strOld = Path.Combine(strDir, "old.xlsx");
+            File.WriteAllText(strOld, File.ReadAllText(ExcelWorkbookTests.TemplateCopy(strDir)).Replace("<Worksheet ss:Name=\"Graph\"/>", "<Worksheet ss:Name=\"LOG\"/>"));
+            string[,] aryOld = new string[2, 20];
+            for (int r = 0; r < 2; r++)
+                for (int c = 0; c < 20; c++)
+                    aryOld[r, c] = "r" + r + "c" + c;
+            int i = -1;
+            Assert.True(ExcelFunctions.InitializeApplicationInstance(), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.OpenWorkBook(strOld, ref i), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.WriteStringToSingleCell(i, "LOG", "2", "A1"), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.WriteDataArray(i, "LOG", aryOld, "A", "T", 4, 2, 20), ExcelFunctions.ErrorMessage);
+            ActivityLogData log = new ActivityLogData();
+            Assert.True(log.ReadActivityLogMatrix(i, true), log.ErrorMessage);
+            Assert.Equal(new[] { "r1c0", "r1c2", "r1c9", "r1c19" },
+                         new[] { log.MostRecentRow[0, 0], log.MostRecentRow[0, 1], log.MostRecentRow[0, 2], log.MostRecentRow[0, 12] });
+            Assert.True(log.WriteActivityLogMatrix(DateTime.Now, i), log.ErrorMessage);
+            Assert.True(ExcelFunctions.CloseWorkBook(i), ExcelFunctions.ErrorMessage);
+            Directory.Delete(strDir, true);
+        }
+
+        [Fact]
+        public void ReportBefore155HasItsCustomDataReadFoundByDeviceIDAndWrittenAgain()
+        {
+            string strDir = ExcelWorkbookTests.NewFolder(), strPath = MakeSourceReport(strDir, "1500");
+            File.WriteAllText(strPath, File.ReadAllText(strPath).Replace(">1.7.0<", ">1.5.1<").Replace(">r0c0<", ">Monday, March 4, 2013 10:30<")
+                                                         .Replace(">r1c0<", ">Tuesday, March 5, 2013 11:00<"));
+            Report rpt = new Report(strPath);
+            rpt.IsNewestFile = true;
+            Assert.True(rpt.ImportAllData(), rpt.ErrorMessage);
+            Assert.Equal(new List<string> { "DEV1" }, rpt.CopyCustomData.ListOfDeviceIDs);
+            CustomData.SingleDeviceCustomData sdcd;
+            Assert.True(rpt.CustomDataRef.GetCustomDataGridByDeviceID(out sdcd, "DEV1"));
+            Assert.Equal("Tool7", sdcd.m_sCustomDataGrid[2, 0]);
+            CustomData cdNew = new CustomData();
+            Assert.True(cdNew.CloneCustomDataSubSet(sdcd), cdNew.ErrorMessage);
+            Report rptNew = new Report();
+            rptNew.FilePath = Path.Combine(Directory.CreateDirectory(Path.Combine(strDir, "new")).FullName, "FirstReport.xls");
+            rptNew.TemplateFilePath = ExcelWorkbookTests.TemplateCopy(Path.Combine(strDir, "new"));
+            rptNew.CopyCustomData = cdNew;
+            Assert.True(rptNew.WriteAllData(), rptNew.ErrorMessage);
+            Directory.Delete(strDir, true);
+        }
+
+        [Fact]
+        public void NumericSettingsSetThroughTheirPropertiesAreWrittenToTheSheet()
+        {
+            string strDir = ExcelWorkbookTests.NewFolder();
+            int i = -1;
+            Assert.True(ExcelFunctions.InitializeApplicationInstance(), ExcelFunctions.ErrorMessage);
+            Assert.True(ExcelFunctions.OpenWorkBook(ExcelWorkbookTests.TemplateCopy(strDir), ref i), ExcelFunctions.ErrorMessage);
+            SettingsData sd = new SettingsData();
+            sd.TargetActivity = 85; sd.TargetCycleTime = 12; sd.MaintenanceRequirement = 1000; sd.MaintenanceInterval = 500; sd.StartingCycleCount = 1500;
+            Assert.True(sd.WriteAllSettingsData(i), sd.ErrorMessage);
+            SettingsData back = new SettingsData();
+            Assert.True(back.ReadAllSettingsData(i), back.ErrorMessage);
+            Assert.Equal(new object[] { 85.0, 12.0, 1000, 500, 1500 },
+                         new object[] { back.TargetActivity, back.TargetCycleTime, back.MaintenanceRequirement, back.MaintenanceInterval, back.StartingCycleCount });
+            Assert.True(ExcelFunctions.CloseWorkBook(i), ExcelFunctions.ErrorMessage);
+            Directory.Delete(strDir, true);
+        }
+
+        [Fact]
+        public void OldReportConversionThatFailsExitsExcel()
+        {
+            string strRoot = ExcelWorkbookTests.NewFolder();
+            Directory.CreateDirectory(Path.Combine(strRoot, "Acme"));
+            File.WriteAllText(Path.Combine(strRoot, "Acme", "notes.txt"), "no reports here");
+            ReportManager rm = new ReportManager(strRoot, string.Empty);
+            Assert.False(rm.ParseOldCustomerReports());
+            Assert.Null(typeof(ExcelFunctions).GetField("excelApp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
+            Directory.Delete(strRoot, true);
+        }
+
+        [Fact]
+        public void NewReportForAMoldPartTakesTheSettingsOfItsNewestReport()
+        {
+            string strRoot = ExcelWorkbookTests.NewFolder(), strCustomer = Path.Combine(strRoot, "Acme");
+            string strOlder = Path.Combine(strCustomer, "older.xls"), strNewer = Path.Combine(strCustomer, "newer.xls");
+            string strSrc1 = ExcelWorkbookTests.NewFolder(), strSrc2 = ExcelWorkbookTests.NewFolder();
+            Directory.CreateDirectory(strCustomer);
+            File.Copy(MakeSourceReport(strSrc1, "1500"), strOlder);
+            File.Copy(MakeSourceReport(strSrc2, "2000"), strNewer);
+            File.SetLastWriteTime(strOlder, DateTime.Now.AddDays(-1));
+            ReportManager rm = new ReportManager(strRoot, string.Empty);
+            Assert.True(rm.ImportOldReports(), rm.ErrorMessge);
+            Assert.True(rm.MakeMoldPartNameIDDirectories(), rm.ErrorMessge);
+            Assert.Equal(2000, rm.lstAllNewCustomerReports[0].lstSReports[0].r.CopySettingsData.StartingCycleCount);
+            foreach (string strDir in new[] { strRoot, strSrc1, strSrc2 })
+                Directory.Delete(strDir, true);
+        }
+
+        [Fact]
+        public void EncryptedReportFileWithAnEmptyActivityLogOrNoCustomDataIsReadBack()
+        {
+            string strFile = Path.Combine(Path.GetTempPath(), "cve-unit-" + Guid.NewGuid().ToString("N") + ".enc");
+            bool[] aryRead = new bool[2];
+            List<string> lstShown = ClosingMessageBoxes(() =>
+            {
+                for (int k = 0; k < 2; k++)
+                {
+                    EncryptedReportData data = new EncryptedReportData();
+                    data.m_lNumDataRows = 1; data.m_lNumDataColumns = 2; data.m_str2DArrSessionData = new string[,] { { "3", "4" } };
+                    if (k == 0) { data.m_lCustomDataArrayRows = 1; data.m_lCustomDataArrayCols = 1; data.m_str2DCustomDataArray = new string[,] { { "Acme" } }; }
+                    else { data.m_lNumActivityLogRows = 1; data.m_lNumActivityLogColumns = 1; data.m_str2DArrActivityLog = new string[,] { { "PM done" } }; }
+                    SecureDataFile sdfOut = new SecureDataFile { ReportData = data };
+                    Assert.True(sdfOut.MakeEncryptedDataString());
+                    Assert.True(StaticUtilityFunctions.WriteEncryptedStringToFile(sdfOut.EncryptedDataString, strFile), StaticUtilityFunctions.ErrorMessage);
+                    aryRead[k] = new SecureDataFile().DecipherEncryptedString(strFile);
+                }
+            });
+            Assert.Empty(lstShown);
+            Assert.Equal(new[] { true, true }, aryRead);
+            File.Delete(strFile);
+        }
+
+        [Fact]
         public void ReportImportedWrittenToTheTemplateAndImportedAgainKeepsItsData()
         {
             string strDir = ExcelWorkbookTests.NewFolder();
