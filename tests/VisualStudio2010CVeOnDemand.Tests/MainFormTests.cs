@@ -270,6 +270,7 @@ namespace VisualStudio2010CVeOnDemand.Tests
 
                 int iBook = 0;
                 string strToolID = null, strTotal = null;
+                Assert.True(ExcelFunctions.InitializeApplicationInstance(), ExcelFunctions.ErrorMessage);
                 Assert.True(ExcelFunctions.OpenWorkBook(strReport, ref iBook), ExcelFunctions.ErrorMessage);
                 ExcelFunctions.ReadSingleCell(iBook, "Settings", "B23", ref strToolID);
                 ExcelFunctions.ReadSingleCell(iBook, "Activity Log", "C22", ref strTotal);
@@ -316,6 +317,7 @@ namespace VisualStudio2010CVeOnDemand.Tests
             string strReport = Directory.GetFiles(strFolder, "*.xls").OrderBy(File.GetLastWriteTime).Last();
             int iBook = 0;
             string strToolID = null, strCustomer = null;
+            Assert.True(ExcelFunctions.InitializeApplicationInstance(), ExcelFunctions.ErrorMessage);
             Assert.True(ExcelFunctions.OpenWorkBook(strReport, ref iBook), ExcelFunctions.ErrorMessage);
             ExcelFunctions.ReadSingleCell(iBook, "Settings", "B23", ref strToolID);
             ExcelFunctions.ReadSingleCell(iBook, "Settings", "B26", ref strCustomer);
