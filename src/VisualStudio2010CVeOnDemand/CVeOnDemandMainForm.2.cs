@@ -3740,6 +3740,7 @@ namespace VisualStudio2010CVeOnDemand
                             cbXLSPDFFileType.Enabled = true;
                             btnGetCVeData.Enabled = true;
                             btnGetCVeData2.Enabled = true;
+                            CVeprogressBar.Value = 0;
                             prevOpState = currentOpState;
                             currentOpState = CVeODStates.DO_NOTHING;
                         }
